@@ -24,4 +24,20 @@ namespace SelvaLia
             this.Tool = tool;
         }
     }
+
+    public class PlaceObjectEventArgs : EventArgs
+    {
+        public DesignTool Tool;
+        public double Xmm;
+        public double Ymm;
+        /// <summary>
+        /// Xmm/Ymm are millimetres from the paper's top-left corner.
+        /// </summary>
+        public PlaceObjectEventArgs(DesignTool tool, double xmm, double ymm)
+        {
+            this.Tool = tool;
+            this.Xmm = xmm;
+            this.Ymm = ymm;
+        }
+    }
 }

@@ -1,0 +1,23 @@
+namespace SvgViewer
+{
+    public enum SvgPaintType
+    {
+        None,
+        Color,
+        Gradient
+    }
+
+    public enum SvgLineCap
+    {
+        Butt,
+        Round,
+        Square
+    }
+
+    public enum SvgLineJoin
+    {
+        Miter,
+        Round,
+        Bevel
+    }
+}

@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Drawing.Drawing2D;
 using System.Drawing.Text;
 using System.Windows.Forms;
@@ -505,7 +506,7 @@ namespace SelvaLia
             if (result)
             {
                 _undo.Push(beforeState);
-                while (_undo.Count > UndoMaxDepth) _undo.Pop();
+                if (_undo.Count > UndoMaxDepth) _undo = new Stack<LabelDocument>(_undo.Take(UndoMaxDepth).Reverse());
                 _redo.Clear();
                 _undoBase = CloneDoc();   // 与撤销基线保持同步
                 _lastEditTime = DateTime.MinValue;
@@ -704,7 +705,7 @@ namespace SelvaLia
                     form.ApplyTo(o);
                     _panel.Invalidate();
                     _undo.Push(beforeState);
-                    while (_undo.Count > UndoMaxDepth) _undo.Pop();
+                    if (_undo.Count > UndoMaxDepth) _undo = new Stack<LabelDocument>(_undo.Take(UndoMaxDepth).Reverse());
                     _redo.Clear();
                     _undoBase = CloneDoc();   // 与撤销基线保持同步
                     _lastEditTime = DateTime.MinValue;
@@ -726,7 +727,7 @@ namespace SelvaLia
                     _panel.ResizeToContent();
                     _panel.Invalidate();
                     _undo.Push(beforeState);
-                    while (_undo.Count > UndoMaxDepth) _undo.Pop();
+                    if (_undo.Count > UndoMaxDepth) _undo = new Stack<LabelDocument>(_undo.Take(UndoMaxDepth).Reverse());
                     _redo.Clear();
                     _undoBase = CloneDoc();   // 与撤销基线保持同步
                     _lastEditTime = DateTime.MinValue;
@@ -1073,7 +1074,7 @@ namespace SelvaLia
         {
             if (_undoBase == null) return;
             _undo.Push(_undoBase);
-            while (_undo.Count > UndoMaxDepth) _undo.Pop();
+            if (_undo.Count > UndoMaxDepth) _undo = new Stack<LabelDocument>(_undo.Take(UndoMaxDepth).Reverse());
             _redo.Clear();
         }
 
@@ -1126,6 +1127,11 @@ namespace SelvaLia
             copy.BottomMargin = _panel.Document.BottomMargin;
             copy.GapX = _panel.Document.GapX;
             copy.GapY = _panel.Document.GapY;
+            copy.PrintMode = _panel.Document.PrintMode;
+            copy.PrinterName = _panel.Document.PrinterName;
+            copy.PrinterPath = _panel.Document.PrinterPath;
+            copy.Dpi = _panel.Document.Dpi;
+            copy.ArrangeType = _panel.Document.ArrangeType;
             foreach (LabelObject o in _panel.Document.Objects)
                 copy.Objects.Add(o.Clone());
             copy.FilePasswordHash = _filePasswordHash;

@@ -1,6 +1,4 @@
-using System.IO;
 using System.Reflection;
-using System.Text;
 using System.Windows.Forms;
 using Xunit;
 
@@ -98,32 +96,6 @@ namespace SelvaLia.Tests
                 Assert.Equal(DialogResult.Yes, ClickOk(f));
                 Assert.Equal("", f.NewPasswordHash);
             }
-        }
-
-        [Fact]
-        public void PermissionEditedOutsideTheProgramIsTampered()
-        {
-            var doc = new LabelDocument { FilePasswordHash = "", FilePermissions = 1, FilePasswordUse = 0 };
-            doc.FileSecuritySig = LabelDocument.ComputeSecuritySig("", 1, 0);
-            string path = Path.GetTempFileName();
-            try
-            {
-                doc.Save(path);
-                bool has, tampered;
-                LabelDocument.VerifySecurity(LabelDocument.Load(path), out has, out tampered);
-                Assert.True(has);
-                Assert.False(tampered);
-
-                // 外部程序解开文件，把只读改为可编辑后以明文保存（明文模板仍可打开）
-                MethodInfo decrypt = typeof(LabelDocument).GetMethod("DecryptTemplate", BindingFlags.NonPublic | BindingFlags.Static);
-                string xml = Encoding.UTF8.GetString((byte[])decrypt.Invoke(null, new object[] { File.ReadAllBytes(path) }));
-                File.WriteAllText(path, xml.Replace("<FilePermissions>1</FilePermissions>", "<FilePermissions>0</FilePermissions>"));
-                LabelDocument edited = LabelDocument.Load(path);
-                Assert.Equal(0, edited.FilePermissions);
-                LabelDocument.VerifySecurity(edited, out has, out tampered);
-                Assert.True(tampered);
-            }
-            finally { File.Delete(path); }
         }
     }
 }

@@ -114,7 +114,7 @@ namespace SelvaLia
         [XmlIgnore]
         public int DbIndex { get; set; }           // 当前记录索引(1起)
         [XmlIgnore]
-        public List<int> DbSelected { get; set; }  // 选中记录索引(1起)
+        public List<int> DbSelected { get; set; }  // 选中记录的行索引(0起)
         [XmlIgnore]
         public bool DbEnabled { get { return DbTable != null && DbTable.Rows.Count > 0; } }
 

@@ -71,10 +71,10 @@ namespace SelvaLia
             return list;
         }
 
-        /// <summary>驱动支持的最高分辨率；未知（含 null、设备路径）为 0。</summary>
+        /// <summary>驱动支持的最高分辨率；未知（含 null、设备路径等非打印机名）为 0。</summary>
         public static int GetPrinterMaxDpi(string printerName)
         {
-            if (string.IsNullOrEmpty(printerName) || IsDevicePath(printerName)) return 0;
+            if (string.IsNullOrEmpty(printerName)) return 0;
             int max = 0;
             try
             {
@@ -92,7 +92,8 @@ namespace SelvaLia
         /// <summary>以 RAW 数据类型向打印队列发送一个作业；设备路径转给无驱动发送。flag 未用。</summary>
         public static bool SendBytesToPrinter(string printerName, byte[] data, string docName, bool flag)
         {
-            if (IsDevicePath(printerName)) return SendBytestoPrinterNoDriver(printerName, data, false);
+            // 驱动下拉框也列出 GetUSBPrinters 的设备路径；打印队列名不含 "/"
+            if (printerName.StartsWith("/")) return SendBytestoPrinterNoDriver(printerName, data, false);
             IntPtr h = IntPtr.Zero;
             try
             {
@@ -385,12 +386,6 @@ namespace SelvaLia
         }
 
         // ===================== 内部 =====================
-        private static bool IsDevicePath(string name)
-        {
-            string u = name.ToUpper();
-            return u.StartsWith("COM") || u.StartsWith("LPT") || u.StartsWith("USB") || name.StartsWith(@"\\") || name.StartsWith("/");
-        }
-
         /// <summary>打开设备路径。Windows 上 FileStream 不接受端口名，经 CreateFile 打开。</summary>
         private static FileStream OpenDevice(string path, FileAccess access)
         {

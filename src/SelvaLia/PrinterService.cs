@@ -157,9 +157,27 @@ namespace SelvaLia
         /// <summary>从设备路径读回最多 maxBytes 字节，超时即返回已读到的内容。</summary>
         public static string ReadDataFromPrinterNoDriver(string devicePath, int maxBytes, int timeoutMs)
         {
+            string error;
+            byte[] data = ReadDevice(devicePath, maxBytes, timeoutMs, out error);
+            if (data.Length == 0 && error != null) return "Error:" + error;
+            return Encoding.UTF8.GetString(data);
+        }
+
+        /// <summary>向设备路径发状态查询并读回状态字节，读回限时 3 秒。</summary>
+        public static int GetPrinterStatusNoDriver(string devicePath)
+        {
+            if (!SendBytestoPrinterNoDriver(devicePath, StatusQuery, false)) return StatusNoConnect;
+            string error;
+            byte[] resp = ReadDevice(devicePath, 1, 3000, out error);
+            if (resp.Length == 0) return error != null ? StatusNoConnect : StatusNoReply;
+            return resp[0];
+        }
+
+        private static byte[] ReadDevice(string devicePath, int maxBytes, int timeoutMs, out string error)
+        {
             byte[] buf = new byte[maxBytes];
             int got = 0;
-            string error = null;
+            string err = null;
             object sync = new object();
             // 设备读取可能一直阻塞，放到后台线程里按超时等待
             Thread t = new Thread(() =>
@@ -170,37 +188,31 @@ namespace SelvaLia
                     {
                         byte[] chunk = new byte[maxBytes];
                         int n;
-                        while ((n = fs.Read(chunk, 0, maxBytes - got)) > 0)
+                        while (got < maxBytes && (n = fs.Read(chunk, 0, maxBytes - got)) > 0)
                         {
                             lock (sync)
                             {
                                 Array.Copy(chunk, 0, buf, got, n);
                                 got += n;
                             }
-                            if (got >= maxBytes) break;
                         }
                     }
                 }
-                catch (Exception ex) { error = ex.Message; }
+                catch (Exception ex)
+                {
+                    lock (sync) err = ex.Message;
+                }
             });
             t.IsBackground = true;
             t.Start();
             t.Join(timeoutMs);
             lock (sync)
             {
-                if (got == 0 && error != null) return "Error:" + error;
-                return Encoding.UTF8.GetString(buf, 0, got);
+                error = err;
+                byte[] result = new byte[got];
+                Array.Copy(buf, result, got);
+                return result;
             }
-        }
-
-        /// <summary>向设备路径发状态查询并读回状态字节，整个过程限时 3 秒。</summary>
-        public static int GetPrinterStatusNoDriver(string devicePath)
-        {
-            if (!SendBytestoPrinterNoDriver(devicePath, StatusQuery, false)) return StatusNoConnect;
-            string resp = ReadDataFromPrinterNoDriver(devicePath, 1, 3000);
-            if (resp.StartsWith("Error:")) return StatusNoConnect;
-            if (resp.Length == 0) return StatusNoReply;
-            return resp[0];
         }
 
         // ===================== 串口 =====================

@@ -1035,7 +1035,10 @@ namespace SelvaLia
                         g.Clear(Color.White);
                         LabelDesignPanel clip = new LabelDesignPanel();
                         clip.Document = new LabelDocument();
-                        clip.Document.Objects.Add(o);
+                        LabelObject copy = o.Clone();   // 移到原点的副本：位图只有对象大小，且不动原对象
+                        copy.X = 0;
+                        copy.Y = 0;
+                        clip.Document.Objects.Add(copy);
                         clip.SetZoom(1f);
                         clip.RenderPage(g);
                     }

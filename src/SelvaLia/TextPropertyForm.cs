@@ -26,7 +26,7 @@ namespace SelvaLia
         private int _colorArgb = Color.Black.ToArgb();
 
         // 日期/时间格式选项
-        private static readonly string[] _dateTimeFormats = new string[]
+        internal static readonly string[] _dateTimeFormats = new string[]
         {
             "yyyy年MM月dd日","yyyyMMdd","yyMMdd","yyyy-MM-dd","yyyy","yy",
             "yyyy年MM月dd日 HH时mm分ss秒","yyyy-MM-dd HH:mm:ss","HHmmss","HH:mm:ss","HH时mm分ss秒","HH时mm分",

@@ -6,6 +6,9 @@ export MONO_IOMAP=all
 dotnet build SelvaLia.sln -c Debug -nologo -v q
 pkgs=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')
 runner="$pkgs/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
+# runner 复制到测试输出目录再运行，使 Application.StartupPath 为程序文件所在目录（如 MySql.Data.dll）
+bin=tests/SelvaLia.Tests/bin/Debug/net48
+cp -u "$(dirname "$runner")"/* "$bin"/ && runner="$bin/xunit.console.exe"
 log=$(mktemp)
 rc=0
 xvfb-run -a mono "$runner" tests/SelvaLia.Tests/bin/Debug/net48/SelvaLia.Tests.dll -parallel none "$@" 2>&1 | tee "$log" || rc=$?

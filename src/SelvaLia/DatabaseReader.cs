@@ -234,6 +234,8 @@ namespace SelvaLia
                     cells.Add(i < row.Length ? row[i] : "");
                 rows.Add(cells);
             }
+            // 表头去掉首尾空格，与 DatabaseSetupForm.LoadText 保存的字段名一致（xlsx 不去）
+            if (hasHeader) for (int i = 0; i < maxCols; i++) rows[0][i] = rows[0][i].Trim();
             return BuildTable(rows, maxCols, hasHeader);
         }
 
@@ -254,7 +256,7 @@ namespace SelvaLia
         /// Values holding ';' or '"' are wrapped in double quotes with inner quotes doubled, e.g.
         /// a;b"c becomes "a;b""c".
         /// </summary>
-        private static string QuoteConnValue(string v)
+        internal static string QuoteConnValue(string v)
         {
             if (v.IndexOf(';') >= 0 || v.IndexOf('"') >= 0)
                 return "\"" + v.Replace("\"", "\"\"") + "\"";

@@ -680,6 +680,10 @@ namespace SelvaLia
                 {
                     LoadAccessSheet(_cmbSheet.Text); _grid.DataSource = _table;
                 }
+                else if (_cmbType.SelectedIndex == 3)
+                {
+                    LoadMySqlSheet(); _grid.DataSource = _table;
+                }
             }
             catch (Exception ex) { MessageBox.Show(this, "载入数据失败：" + ex.Message, "数据库", MessageBoxButtons.OK, MessageBoxIcon.Error); }
             finally { UseWaitCursor = false; }

@@ -71,10 +71,10 @@ namespace SelvaLia
             return list;
         }
 
-        /// <summary>驱动支持的最高分辨率；未知（含 null、设备路径）为 0。</summary>
+        /// <summary>驱动支持的最高分辨率；未知（含 null、设备路径等非打印机名）为 0。</summary>
         public static int GetPrinterMaxDpi(string printerName)
         {
-            if (string.IsNullOrEmpty(printerName) || IsDevicePath(printerName)) return 0;
+            if (string.IsNullOrEmpty(printerName)) return 0;
             int max = 0;
             try
             {
@@ -92,7 +92,8 @@ namespace SelvaLia
         /// <summary>以 RAW 数据类型向打印队列发送一个作业；设备路径转给无驱动发送。flag 未用。</summary>
         public static bool SendBytesToPrinter(string printerName, byte[] data, string docName, bool flag)
         {
-            if (IsDevicePath(printerName)) return SendBytestoPrinterNoDriver(printerName, data, false);
+            // 驱动下拉框也列出 GetUSBPrinters 的设备路径；打印队列名不含 "/"
+            if (printerName.StartsWith("/")) return SendBytestoPrinterNoDriver(printerName, data, false);
             IntPtr h = IntPtr.Zero;
             try
             {
@@ -156,9 +157,27 @@ namespace SelvaLia
         /// <summary>从设备路径读回最多 maxBytes 字节，超时即返回已读到的内容。</summary>
         public static string ReadDataFromPrinterNoDriver(string devicePath, int maxBytes, int timeoutMs)
         {
+            string error;
+            byte[] data = ReadDevice(devicePath, maxBytes, timeoutMs, out error);
+            if (data.Length == 0 && error != null) return "Error:" + error;
+            return Encoding.UTF8.GetString(data);
+        }
+
+        /// <summary>向设备路径发状态查询并读回状态字节，读回限时 3 秒。</summary>
+        public static int GetPrinterStatusNoDriver(string devicePath)
+        {
+            if (!SendBytestoPrinterNoDriver(devicePath, StatusQuery, false)) return StatusNoConnect;
+            string error;
+            byte[] resp = ReadDevice(devicePath, 1, 3000, out error);
+            if (resp.Length == 0) return error != null ? StatusNoConnect : StatusNoReply;
+            return resp[0];
+        }
+
+        private static byte[] ReadDevice(string devicePath, int maxBytes, int timeoutMs, out string error)
+        {
             byte[] buf = new byte[maxBytes];
             int got = 0;
-            string error = null;
+            string err = null;
             object sync = new object();
             // 设备读取可能一直阻塞，放到后台线程里按超时等待
             Thread t = new Thread(() =>
@@ -169,37 +188,31 @@ namespace SelvaLia
                     {
                         byte[] chunk = new byte[maxBytes];
                         int n;
-                        while ((n = fs.Read(chunk, 0, maxBytes - got)) > 0)
+                        while (got < maxBytes && (n = fs.Read(chunk, 0, maxBytes - got)) > 0)
                         {
                             lock (sync)
                             {
                                 Array.Copy(chunk, 0, buf, got, n);
                                 got += n;
                             }
-                            if (got >= maxBytes) break;
                         }
                     }
                 }
-                catch (Exception ex) { error = ex.Message; }
+                catch (Exception ex)
+                {
+                    lock (sync) err = ex.Message;
+                }
             });
             t.IsBackground = true;
             t.Start();
             t.Join(timeoutMs);
             lock (sync)
             {
-                if (got == 0 && error != null) return "Error:" + error;
-                return Encoding.UTF8.GetString(buf, 0, got);
+                error = err;
+                byte[] result = new byte[got];
+                Array.Copy(buf, result, got);
+                return result;
             }
-        }
-
-        /// <summary>向设备路径发状态查询并读回状态字节，整个过程限时 3 秒。</summary>
-        public static int GetPrinterStatusNoDriver(string devicePath)
-        {
-            if (!SendBytestoPrinterNoDriver(devicePath, StatusQuery, false)) return StatusNoConnect;
-            string resp = ReadDataFromPrinterNoDriver(devicePath, 1, 3000);
-            if (resp.StartsWith("Error:")) return StatusNoConnect;
-            if (resp.Length == 0) return StatusNoReply;
-            return resp[0];
         }
 
         // ===================== 串口 =====================
@@ -385,12 +398,6 @@ namespace SelvaLia
         }
 
         // ===================== 内部 =====================
-        private static bool IsDevicePath(string name)
-        {
-            string u = name.ToUpper();
-            return u.StartsWith("COM") || u.StartsWith("LPT") || u.StartsWith("USB") || name.StartsWith(@"\\") || name.StartsWith("/");
-        }
-
         /// <summary>打开设备路径。Windows 上 FileStream 不接受端口名，经 CreateFile 打开。</summary>
         private static FileStream OpenDevice(string path, FileAccess access)
         {

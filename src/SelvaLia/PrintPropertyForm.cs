@@ -139,7 +139,8 @@ namespace SelvaLia
             FillTargets();
             _cboMode.SelectedIndexChanged += (s, e) => FillTargets();
             _udCopies.Value = Math.Max(1, Math.Min(9999, _doc.LastCopies));
-            _grpRecords.Visible = _doc.DbEnabled;
+            _grpRecords.Enabled = _doc.DbEnabled;
+            _lblRecords.Text = LangService.T("未加载数据库", "未載入資料庫", "No database");
             if (_doc.DbEnabled)
             {
                 // 范围初值：选中的记录（DbSelected，0 起）的首末条，否则从当前记录到末条

@@ -109,7 +109,7 @@ namespace SelvaLia
             try
             {
                 if (preview || mode == 0)
-                    ok = PrintByDriver(doc, preview || mode != 0 ? null : target, quantity, copies, records, owner, preview);
+                    ok = PrintByDriver(doc, preview ? null : target, quantity, copies, records, owner, preview);
                 else
                 {
                     byte[] job = BuildRawJob(doc, UsesZpl(), quantity, copies, records);

@@ -36,8 +36,8 @@ namespace SelvaLia.Tests
             return new LabelDataItem { Type = 1, Text = start, SerialStep = 1, FixedLength = true };
         }
 
-        // 文档设为网络打印到本机临时端口，按命令行的方式静默打印，返回打印机收到的作业
-        private static byte[] PrintToListener(LabelDocument doc, int quantity, int copies)
+        // 文档设为网络打印到本机临时端口（byOption：文档为驱动打印，由 /P:"NET:ip" 指定），按命令行的方式静默打印，返回打印机收到的作业
+        private static byte[] PrintToListener(LabelDocument doc, int quantity, int copies, bool byOption = false)
         {
             TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
@@ -50,9 +50,11 @@ namespace SelvaLia.Tests
             t.Start();
             try
             {
-                doc.PrintMode = 2;
-                doc.PrinterPath = "127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port;
-                PrintService.PrintWithOptions(doc, new PrintOptions { Quantity = quantity, Copies = copies }, null, false, true);
+                string address = "127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port;
+                doc.PrintMode = byOption ? 0 : 2;
+                doc.PrinterPath = byOption ? "" : address;
+                PrintOptions options = new PrintOptions { Quantity = quantity, Copies = copies, PrinterName = byOption ? "NET:" + address : null };
+                PrintService.PrintWithOptions(doc, options, null, false, true);
                 t.Join(10000);
             }
             finally { listener.Stop(); }
@@ -74,9 +76,9 @@ namespace SelvaLia.Tests
             return list;
         }
 
-        private static byte[] OnlyBitmap(LabelDocument doc)
+        private static byte[] OnlyBitmap(LabelDocument doc, bool byOption = false)
         {
-            List<byte[]> maps = Bitmaps(PrintToListener(doc, 1, 1));
+            List<byte[]> maps = Bitmaps(PrintToListener(doc, 1, 1, byOption));
             Assert.Single(maps);
             return maps[0];
         }
@@ -182,9 +184,24 @@ namespace SelvaLia.Tests
             byte[] before = OnlyBitmap(doc);
             // as /V:Name::ZZZ does: only the item changes, o.Text keeps AAA
             doc.Objects[0].DataItems[0].Text = "ZZZ";
-            byte[] after = OnlyBitmap(doc);
+            byte[] after = OnlyBitmap(doc, true);
             Assert.NotEqual(before, after);
             Assert.Equal(OnlyBitmap(NewDoc(new LabelDataItem { Type = 0, Text = "ZZZ" })), after);
+        }
+
+        [Fact]
+        public void FailedSend_KeepsSerial()
+        {
+            TcpListener closed = new TcpListener(IPAddress.Loopback, 0);
+            closed.Start();
+            int port = ((IPEndPoint)closed.LocalEndpoint).Port;
+            closed.Stop();
+            LabelDocument doc = NewDoc(Serial("001"));
+            doc.PrintMode = 2;
+            doc.PrinterPath = "127.0.0.1:" + port;
+            PrintService.PrintWithOptions(doc, new PrintOptions { Quantity = 2, Copies = 1 }, null, false, true);
+            Assert.Equal("001", doc.Objects[0].DataItems[0].Text);
+            Assert.Equal(0, doc.LastQuantity);
         }
 
         [Fact]

@@ -116,6 +116,14 @@ namespace SelvaLia.Tests
             rotated.X = 95;
             rotated.Y = 36;
             objs.Add(rotated);
+            LabelObject svg = new LabelObject();
+            svg.ObjectType = ObjectType.Image;
+            svg.ImageData = System.Text.Encoding.UTF8.GetBytes("<svg xmlns=\"http://www.w3.org/2000/svg\" width=\"40\" height=\"40\"><rect width=\"40\" height=\"40\" fill=\"black\"/></svg>");
+            svg.X = 60;
+            svg.Y = 56;
+            p.SyncImageBounds(svg);
+            p.AddObject(svg);
+            objs.Add(svg);
             LabelObject hidden = Box(p, 45, 56, 12, 12);
             hidden.FillEnabled = true;
             hidden.FillColor = Color.Black;
@@ -327,6 +335,12 @@ namespace SelvaLia.Tests
             Assert.Equal(5, p.Document.Objects.Count);
             Assert.Equal(pasted, p.SelectedObjects);
             Assert.Equal(a.X + 2, pasted[0].X);
+            List<LabelObject> again = new List<LabelObject>();
+            foreach (LabelObject o in copies) again.Add(o.Clone());
+            p.PasteObjects(again);
+            Assert.Equal(a.X + 4, again[0].X);
+            p.DeleteSelected();
+            p.SelectObject(pasted[0], false);
             Assert.Equal(pasted[0].GroupId, pasted[1].GroupId);
             Assert.NotEqual(a.GroupId, pasted[0].GroupId);
             Assert.True(pasted[0].Layer > c.Layer && pasted[1].Layer > c.Layer);

@@ -292,6 +292,21 @@ namespace SelvaLia.Tests
             Assert.Equal(0, o.Rotation);
             Assert.Equal(new double[] { 10, 10, 20, 10 }, new double[] { o.X, o.Y, o.Width, o.Height });
 
+            // 未分组对象各绕自身中心转，同组对象绕组中心转
+            LabelObject g1 = Box(p, 40, 0, 10, 4);
+            LabelObject g2 = Box(p, 40, 6, 10, 4);
+            p.SelectObject(g1, false);
+            p.SelectObject(g2, true);
+            p.GroupSelected();
+            p.SelectObject(o, true);
+            p.RotateSelected(90);
+            Assert.Equal(new double[] { 15, 5, 10, 20 }, new double[] { o.X, o.Y, o.Width, o.Height });
+            Assert.Equal(new double[] { 46, 0, 4, 10 }, new double[] { g1.X, g1.Y, g1.Width, g1.Height });
+            Assert.Equal(new double[] { 40, 0, 4, 10 }, new double[] { g2.X, g2.Y, g2.Width, g2.Height });
+            p.RotateSelected(-90);
+            p.Document.Objects.Remove(g1);
+            p.Document.Objects.Remove(g2);
+
             Size before = p.Size;
             p.RotatePage(true);
             Assert.Equal(40, p.Document.LabelWidth);

@@ -442,6 +442,15 @@ namespace SelvaLia.Tests
             t.Rotation = 90;
             p.SyncTextBounds(t);
             Assert.True(t.Height > t.Width);
+
+            // 工具栏改条码字体：尺寸不动，但要通知（撤销/未保存）
+            LabelObject bc = Add(p, DesignTool.Barcode1D, 5, 30);
+            double bw = bc.Width, bh = bc.Height;
+            changed = 0;
+            bc.FontBold = true;
+            p.SyncTextBounds(bc);
+            Assert.Equal(1, changed);
+            Assert.Equal(new double[] { bw, bh }, new double[] { bc.Width, bc.Height });
         }
 
         [Fact]

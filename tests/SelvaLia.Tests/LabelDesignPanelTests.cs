@@ -116,6 +116,14 @@ namespace SelvaLia.Tests
             rotated.X = 95;
             rotated.Y = 36;
             objs.Add(rotated);
+            LabelObject svg = new LabelObject();
+            svg.ObjectType = ObjectType.Image;
+            svg.ImageData = System.Text.Encoding.UTF8.GetBytes("<svg xmlns=\"http://www.w3.org/2000/svg\" width=\"40\" height=\"40\"><rect width=\"40\" height=\"40\" fill=\"black\"/></svg>");
+            svg.X = 60;
+            svg.Y = 56;
+            p.SyncImageBounds(svg);
+            p.AddObject(svg);
+            objs.Add(svg);
             LabelObject hidden = Box(p, 45, 56, 12, 12);
             hidden.FillEnabled = true;
             hidden.FillColor = Color.Black;
@@ -284,6 +292,21 @@ namespace SelvaLia.Tests
             Assert.Equal(0, o.Rotation);
             Assert.Equal(new double[] { 10, 10, 20, 10 }, new double[] { o.X, o.Y, o.Width, o.Height });
 
+            // 未分组对象各绕自身中心转，同组对象绕组中心转
+            LabelObject g1 = Box(p, 40, 0, 10, 4);
+            LabelObject g2 = Box(p, 40, 6, 10, 4);
+            p.SelectObject(g1, false);
+            p.SelectObject(g2, true);
+            p.GroupSelected();
+            p.SelectObject(o, true);
+            p.RotateSelected(90);
+            Assert.Equal(new double[] { 15, 5, 10, 20 }, new double[] { o.X, o.Y, o.Width, o.Height });
+            Assert.Equal(new double[] { 46, 0, 4, 10 }, new double[] { g1.X, g1.Y, g1.Width, g1.Height });
+            Assert.Equal(new double[] { 40, 0, 4, 10 }, new double[] { g2.X, g2.Y, g2.Width, g2.Height });
+            p.RotateSelected(-90);
+            p.Document.Objects.Remove(g1);
+            p.Document.Objects.Remove(g2);
+
             Size before = p.Size;
             p.RotatePage(true);
             Assert.Equal(40, p.Document.LabelWidth);
@@ -327,6 +350,12 @@ namespace SelvaLia.Tests
             Assert.Equal(5, p.Document.Objects.Count);
             Assert.Equal(pasted, p.SelectedObjects);
             Assert.Equal(a.X + 2, pasted[0].X);
+            List<LabelObject> again = new List<LabelObject>();
+            foreach (LabelObject o in copies) again.Add(o.Clone());
+            p.PasteObjects(again);
+            Assert.Equal(a.X + 4, again[0].X);
+            p.DeleteSelected();
+            p.SelectObject(pasted[0], false);
             Assert.Equal(pasted[0].GroupId, pasted[1].GroupId);
             Assert.NotEqual(a.GroupId, pasted[0].GroupId);
             Assert.True(pasted[0].Layer > c.Layer && pasted[1].Layer > c.Layer);
@@ -413,6 +442,15 @@ namespace SelvaLia.Tests
             t.Rotation = 90;
             p.SyncTextBounds(t);
             Assert.True(t.Height > t.Width);
+
+            // 工具栏改条码字体：尺寸不动，但要通知（撤销/未保存）
+            LabelObject bc = Add(p, DesignTool.Barcode1D, 5, 30);
+            double bw = bc.Width, bh = bc.Height;
+            changed = 0;
+            bc.FontBold = true;
+            p.SyncTextBounds(bc);
+            Assert.Equal(1, changed);
+            Assert.Equal(new double[] { bw, bh }, new double[] { bc.Width, bc.Height });
         }
 
         [Fact]

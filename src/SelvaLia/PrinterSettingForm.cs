@@ -364,7 +364,7 @@ namespace SelvaLia
         {
             TabPage p = new TabPage(LangService.T("高级", "進階", "Advanced"));
             p.Padding = new Padding(8);
-            Label lb = NewLabel(LangService.T("高级设置：13 项 #UM&gt; 系列校准指令（原 LabelSoft 体系），及自定义 ZPL/ZM 命令逐行发送。", "進階設定：13 項 #UM&gt; 系列校正指令（原 LabelSoft 體系），及自訂 ZPL/ZM 命令逐行傳送。", "Advanced: 13 #UM> calibration commands (LabelSoft system) and custom ZPL/ZM lines."), 12, 16, 540, 40);
+            Label lb = NewLabel(LangService.T("高级设置：13 项 #UM> 系列校准指令（原 LabelSoft 体系），及自定义 ZPL/ZM 命令逐行发送。", "進階設定：13 項 #UM> 系列校正指令（原 LabelSoft 體系），及自訂 ZPL/ZM 命令逐行傳送。", "Advanced: 13 #UM> calibration commands (LabelSoft system) and custom ZPL/ZM lines."), 12, 16, 540, 40);
             _btnAdv = NewBtn(LangService.T("打开高级设置窗体...", "開啟進階設定視窗...", "Open Advanced Settings..."), 150, 60, 240, 32);
             _btnAdv.Click += (s, e) => OpenAdvanced();
             _lblRO0 = NewLabel("", 12, 108, 540, 22);

@@ -103,12 +103,12 @@ namespace SelvaLia
 
             Controls.Add(_lblTarget);
             Controls.Add(grpQuery);
-            Controls.Add(_cboCmd); Controls.Add(lblCmdLabel); Controls.Add(_btnQuery);
+            grpQuery.Controls.Add(_cboCmd); grpQuery.Controls.Add(lblCmdLabel); grpQuery.Controls.Add(_btnQuery);
             Controls.Add(grpResult);
-            Controls.Add(_txtResult);
+            grpResult.Controls.Add(_txtResult);
             Controls.Add(grpSelf);
-            Controls.Add(lblHint);
-            Controls.Add(_btnSelfTest);
+            grpSelf.Controls.Add(lblHint);
+            grpSelf.Controls.Add(_btnSelfTest);
             Controls.Add(_btnClose);
         }
 

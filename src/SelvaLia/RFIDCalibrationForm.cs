@@ -55,6 +55,8 @@ namespace SelvaLia
         public RFIDCalibrationForm()
         {
             InitializeComponent();
+            // 校准结果列（与 _calTimer_Tick 每行的 6 项对应）；详细视图无列时不显示任何行
+            foreach (string h in new[] { "档位", "功率", "步进", "次数", "成功率", "成功率(整)" }) _lvCal.Columns.Add(h, 90);
             this.Icon = AppIcons.Logo;
             _calTimer = new System.Windows.Forms.Timer();
             _calTimer.Interval = 400;

@@ -34,29 +34,34 @@ namespace SelvaLia.Tests
         [Fact]
         public void ReadsMySqlTableIntoRecords()
         {
+            // 每次用新表名，并发的测试运行互不干扰
+            string table = "goods_" + Guid.NewGuid().ToString("N").Substring(0, 8);
             using (MySqlConnection cn = new MySqlConnection(ServerConn))
             {
                 cn.Open();
                 Exec(cn, "CREATE DATABASE IF NOT EXISTS selvalia_test CHARACTER SET utf8mb4");
-                Exec(cn, "DROP TABLE IF EXISTS selvalia_test.goods");
-                Exec(cn, "CREATE TABLE selvalia_test.goods (Name VARCHAR(40), Qty INT, Note VARCHAR(40)) CHARACTER SET utf8mb4");
-                Exec(cn, "INSERT INTO selvalia_test.goods VALUES (@p0, @p1, @p2)", "苹果", 12, null);
-                Exec(cn, "INSERT INTO selvalia_test.goods VALUES (@p0, @p1, @p2)", "Pear; \"B\"", 7, "x");
-            }
-            var doc = new LabelDocument
-            {
-                DatabaseType = 3,
-                DatabaseConnString = ServerConn + "Database=selvalia_test;",
-                DatabaseTable = "goods",
-                DatabaseFields = new[] { "Name", "Qty", "Note" }
-            };
+                Exec(cn, "CREATE TABLE selvalia_test." + table + " (Name VARCHAR(40), Qty INT, Note VARCHAR(40)) CHARACTER SET utf8mb4");
+                try
+                {
+                    Exec(cn, "INSERT INTO selvalia_test." + table + " VALUES (@p0, @p1, @p2)", "苹果", 12, null);
+                    Exec(cn, "INSERT INTO selvalia_test." + table + " VALUES (@p0, @p1, @p2)", "Pear; \"B\"", 7, "x");
+                    var doc = new LabelDocument
+                    {
+                        DatabaseType = 3,
+                        DatabaseConnString = ServerConn + "Database=selvalia_test;",
+                        DatabaseTable = table,
+                        DatabaseFields = new[] { "Name", "Qty", "Note" }
+                    };
 
-            doc.DbTable = DatabaseReader.ReadTable(doc);
-            Assert.Equal(2, doc.DbTable.Rows.Count);
-            doc.DbIndex = 1;
-            Assert.Equal("苹果 x12 []", doc.ResolveDbText("{Name} x{Qty} [{Note}]"));
-            doc.DbIndex = 2;
-            Assert.Equal("Pear; \"B\" x7 [x]", doc.ResolveDbText("{Name} x{Qty} [{Note}]"));
+                    doc.DbTable = DatabaseReader.ReadTable(doc);
+                    Assert.Equal(2, doc.DbTable.Rows.Count);
+                    doc.DbIndex = 1;
+                    Assert.Equal("苹果 x12 []", doc.ResolveDbText("{Name} x{Qty} [{Note}]"));
+                    doc.DbIndex = 2;
+                    Assert.Equal("Pear; \"B\" x7 [x]", doc.ResolveDbText("{Name} x{Qty} [{Note}]"));
+                }
+                finally { Exec(cn, "DROP TABLE selvalia_test." + table); }
+            }
         }
 
         [Fact]

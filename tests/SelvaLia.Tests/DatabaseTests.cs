@@ -10,9 +10,16 @@ namespace SelvaLia.Tests
     public class DatabaseTests : IDisposable
     {
         private readonly string _dir = Path.Combine(Path.GetTempPath(), "selvalia-dbt-" + Guid.NewGuid().ToString("N"));
+        private string _mysqlDb;
 
         public DatabaseTests() { Directory.CreateDirectory(_dir); }
-        public void Dispose() { try { Directory.Delete(_dir, true); } catch { } }
+
+        public void Dispose()
+        {
+            try { Directory.Delete(_dir, true); } catch { }
+            if (_mysqlDb != null)
+                using (MySqlConnection cn = new MySqlConnection(ServerConn)) { cn.Open(); Exec(cn, "DROP DATABASE " + _mysqlDb); }
+        }
 
         /// <summary>
         /// MariaDB 连接（不含库名）：环境变量 SELVALIA_MYSQL，默认为 .ci/run 启动的本机服务器。
@@ -20,6 +27,27 @@ namespace SelvaLia.Tests
         private static string ServerConn
         {
             get { return Environment.GetEnvironmentVariable("SELVALIA_MYSQL") ?? "Server=127.0.0.1;Port=3306;User Id=selvalia;Password=selvalia;"; }
+        }
+
+        /// <summary>
+        /// 建本测试专用的库（Dispose 时删除），执行给出的建表语句，返回含 Database= 的连接字符串。
+        /// 并发的测试运行各用各的库。
+        /// </summary>
+        private string CreateDatabase(params string[] ddl)
+        {
+            _mysqlDb = "selvalia_test_" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            using (MySqlConnection cn = new MySqlConnection(ServerConn))
+            {
+                cn.Open();
+                Exec(cn, "CREATE DATABASE " + _mysqlDb + " CHARACTER SET utf8mb4");
+            }
+            string conn = ServerConn + "Database=" + _mysqlDb + ";";
+            using (MySqlConnection cn = new MySqlConnection(conn))
+            {
+                cn.Open();
+                foreach (string sql in ddl) Exec(cn, sql);
+            }
+            return conn;
         }
 
         private static void Exec(MySqlConnection cn, string sql, params object[] args)
@@ -31,36 +59,50 @@ namespace SelvaLia.Tests
             }
         }
 
+        private static void Insert(string conn, string sql, params object[] args)
+        {
+            using (MySqlConnection cn = new MySqlConnection(conn)) { cn.Open(); Exec(cn, sql, args); }
+        }
+
         [Fact]
         public void ReadsMySqlTableIntoRecords()
         {
-            // 每次用新表名，并发的测试运行互不干扰
-            string table = "goods_" + Guid.NewGuid().ToString("N").Substring(0, 8);
-            using (MySqlConnection cn = new MySqlConnection(ServerConn))
+            string conn = CreateDatabase("CREATE TABLE goods (Name VARCHAR(40), Qty INT, Note VARCHAR(40))");
+            Insert(conn, "INSERT INTO goods VALUES (@p0, @p1, @p2)", "苹果", 12, null);
+            Insert(conn, "INSERT INTO goods VALUES (@p0, @p1, @p2)", "Pear; \"B\"", 7, "x");
+            var doc = new LabelDocument
             {
-                cn.Open();
-                Exec(cn, "CREATE DATABASE IF NOT EXISTS selvalia_test CHARACTER SET utf8mb4");
-                Exec(cn, "CREATE TABLE selvalia_test." + table + " (Name VARCHAR(40), Qty INT, Note VARCHAR(40)) CHARACTER SET utf8mb4");
-                try
-                {
-                    Exec(cn, "INSERT INTO selvalia_test." + table + " VALUES (@p0, @p1, @p2)", "苹果", 12, null);
-                    Exec(cn, "INSERT INTO selvalia_test." + table + " VALUES (@p0, @p1, @p2)", "Pear; \"B\"", 7, "x");
-                    var doc = new LabelDocument
-                    {
-                        DatabaseType = 3,
-                        DatabaseConnString = ServerConn + "Database=selvalia_test;",
-                        DatabaseTable = table,
-                        DatabaseFields = new[] { "Name", "Qty", "Note" }
-                    };
+                DatabaseType = 3, DatabaseConnString = conn, DatabaseTable = "goods",
+                DatabaseFields = new[] { "Name", "Qty", "Note" }
+            };
 
-                    doc.DbTable = DatabaseReader.ReadTable(doc);
-                    Assert.Equal(2, doc.DbTable.Rows.Count);
-                    doc.DbIndex = 1;
-                    Assert.Equal("苹果 x12 []", doc.ResolveDbText("{Name} x{Qty} [{Note}]"));
-                    doc.DbIndex = 2;
-                    Assert.Equal("Pear; \"B\" x7 [x]", doc.ResolveDbText("{Name} x{Qty} [{Note}]"));
-                }
-                finally { Exec(cn, "DROP TABLE selvalia_test." + table); }
+            doc.DbTable = DatabaseReader.ReadTable(doc);
+            Assert.Equal(2, doc.DbTable.Rows.Count);
+            doc.DbIndex = 1;
+            Assert.Equal("苹果 x12 []", doc.ResolveDbText("{Name} x{Qty} [{Note}]"));
+            doc.DbIndex = 2;
+            Assert.Equal("Pear; \"B\" x7 [x]", doc.ResolveDbText("{Name} x{Qty} [{Note}]"));
+        }
+
+        [Fact]
+        public void SetupFormLoadsFieldsOfTheChosenMySqlTable()
+        {
+            // 表 a_goods 排在前面；重新打开设置窗口时选回保存的 b_orders，字段与预览须换成它的
+            string conn = CreateDatabase("CREATE TABLE a_goods (Name VARCHAR(20))",
+                "CREATE TABLE b_orders (OrderNo VARCHAR(20), Customer VARCHAR(20))");
+            Insert(conn, "INSERT INTO b_orders VALUES (@p0, @p1)", "A-1", "张三");
+            // 读取失败时窗口会弹出模态消息框，所以先确认驱动在程序目录
+            Assert.True(File.Exists(Path.Combine(System.Windows.Forms.Application.StartupPath, "MySql.Data.dll")));
+            // MySQL 类型也要先选一个文件才会加载（原有行为）
+            string marker = Path.Combine(_dir, "mysql.txt");
+            File.WriteAllText(marker, "");
+            var doc = new LabelDocument { DatabaseType = 3, DatabaseFile = marker, DatabaseConnString = conn, DatabaseTable = "b_orders" };
+
+            using (DatabaseSetupForm f = new DatabaseSetupForm(doc))
+            {
+                Assert.Equal("b_orders", f.SelectedTable);
+                Assert.Equal("OrderNo;Customer;", f.FieldsInfo());
+                Assert.Equal(1, f.RowCount);
             }
         }
 

@@ -1,7 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Text;
+using System.Windows.Forms;
 using MySql.Data.MySqlClient;
 using Xunit;
 
@@ -103,6 +105,48 @@ namespace SelvaLia.Tests
                 Assert.Equal("b_orders", f.SelectedTable);
                 Assert.Equal("OrderNo;Customer;", f.FieldsInfo());
                 Assert.Equal(1, f.RowCount);
+            }
+        }
+
+        [Fact]
+        public void LabelWindowSetsUpTextSourceAndTicksRecordsToPrint()
+        {
+            string path = Path.Combine(_dir, "list.csv");
+            File.WriteAllText(path, "Name,Qty\r\nA,1\r\nB,2\r\nC,3\r\n", new UTF8Encoding(true));
+            using (LabelForm form = new LabelForm(new LabelDocument()))
+            {
+                form.Show();
+                // 数据库 → 设置数据库：选文本类型、首行为列名、打开文件、确定
+                Ui.OnDialog(f =>
+                {
+                    DatabaseSetupForm s = f as DatabaseSetupForm;
+                    if (s == null) return false;
+                    s.SelectType(1);
+                    Ui.Field<CheckBox>(s, "_chkHeader").Checked = true;
+                    s.OpenFile(path);
+                    Ui.Field<Button>(s, "btnOK").PerformClick();
+                    return true;
+                });
+                form.OpenDatabaseSetup();
+                LabelDocument doc = form.Document;
+                Assert.Equal(3, doc.DbTable.Rows.Count);
+                Assert.Equal(new[] { "Name", "Qty" }, doc.DatabaseFields);
+
+                // 数据库 → 选择数据库记录：全选后去掉第二条
+                Ui.OnDialog(f =>
+                {
+                    DatabaseSelectRecordForm s = f as DatabaseSelectRecordForm;
+                    if (s == null) return false;
+                    Ui.Field<Button>(s, "_btnAll").PerformClick();
+                    Ui.Field<DataGridView>(s, "_grid").Rows[1].Cells[0].Value = false;
+                    Ui.Field<Button>(s, "_btnOK").PerformClick();
+                    return true;
+                });
+                form.SelectRecord();
+                Assert.Equal(new List<int> { 0, 2 }, doc.DbSelected);
+                Assert.Equal(1, doc.DbIndex);
+                Assert.Equal(2, doc.DbTable.Columns.Count);
+                Assert.Equal(3, doc.DbTable.Rows.Count);
             }
         }
 

@@ -151,6 +151,35 @@ namespace SelvaLia.Tests
         }
 
         [Fact]
+        public void LabelWindowStepsThroughRecordsAndRereadsData()
+        {
+            string path = Path.Combine(_dir, "steps.csv");
+            File.WriteAllText(path, "Name\r\nA\r\nB\r\nC\r\n", new UTF8Encoding(true));
+            var doc = new LabelDocument { DatabaseType = 1, DatabaseFile = path, DatabaseSeparator = ",", DatabaseHasHeader = true, DatabaseFields = new[] { "Name" } };
+            using (LabelForm form = new LabelForm(doc))
+            {
+                form.Show();
+                form.RefreshRecord();   // 数据库 → 刷新
+                Assert.Equal(1, doc.DbIndex);
+                form.DataBaseNextRecord();
+                Assert.Equal("B", doc.ResolveDbText("{Name}"));
+                Assert.Contains("记录 2/3", Ui.Field<ToolStripStatusLabel>(form, "_lblInfo").Text);
+                form.DataBaseLastRecord();
+                form.DataBaseNextRecord();
+                Assert.Equal(3, doc.DbIndex);
+                form.DataBaseFirstRecord();
+                form.DataBasePreviousRecord();
+                Assert.Equal(1, doc.DbIndex);
+
+                doc.DbSelected = new List<int> { 1 };
+                File.AppendAllText(path, "D\r\n");
+                form.RefreshRecord();
+                Assert.Equal(4, doc.DbTable.Rows.Count);
+                Assert.Null(doc.DbSelected);
+            }
+        }
+
+        [Fact]
         public void TextHeadersWithSpacesAfterSeparatorResolve()
         {
             // 设置窗口保存去掉空格的字段名 "Qty"；读取时表头也须去空格，否则打印时取不到值

@@ -14,17 +14,17 @@ namespace SelvaLia
 
         /// <summary>
         /// Everything is written under HKCU. Failures are swallowed, so a failed run can leave only
-        /// some keys written.
+        /// some keys written. takeOver (the Settings menu) also replaces another program's mapping.
         /// </summary>
-        public static void EnsureAssociation()
+        public static void EnsureAssociation(bool takeOver = false)
         {
             try
             {
                 using (RegistryKey ck = Registry.CurrentUser.CreateSubKey(@"Software\Classes\" + Ext))
                 {
-                    // The extension's default value is set only when it is missing or empty, so an
-                    // existing mapping to another ProgId is kept.
-                    if (ck.GetValue("") == null || String.IsNullOrEmpty("" + ck.GetValue("")))
+                    // Without takeOver the extension's default value is set only when it is missing
+                    // or empty, so an existing mapping to another ProgId is kept.
+                    if (takeOver || ck.GetValue("") == null || String.IsNullOrEmpty("" + ck.GetValue("")))
                         ck.SetValue("", ProgId);
                 }
                 using (RegistryKey ck = Registry.CurrentUser.CreateSubKey(@"Software\Classes\" + ProgId))

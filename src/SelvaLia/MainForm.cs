@@ -472,7 +472,7 @@ namespace SelvaLia
         {
             // The menu item is not hidden here. It disappears the next time the Settings menu
             // opens.
-            FileAssociator.EnsureAssociation();
+            FileAssociator.EnsureAssociation(true);
             MessageBox.Show(this, LangService.T(".spn 模板文件已关联到本程序，双击 .spn 文件即可用 SelvaLia 打开。",
                 ".spn 範本檔案已關聯到本程式，雙擊 .spn 檔案即可用 SelvaLia 開啟。",
                 ".spn template files have been associated with this program. Double-click a .spn file to open it with SelvaLia."),

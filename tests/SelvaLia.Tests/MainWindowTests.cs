@@ -6,6 +6,7 @@ using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
+using Microsoft.Win32;
 using Xunit;
 
 namespace SelvaLia.Tests
@@ -175,6 +176,34 @@ namespace SelvaLia.Tests
                 }
                 finally { Ui.Call(main, "SetLanguage", "zh-CN"); }
                 Assert.Equal("文件(&F)", Ui.Field<ToolStripMenuItem>(main, "mFile").Text);
+            }
+        }
+
+        [Fact]
+        public void AssociationMenuTakesOverAnotherProgramsMapping()
+        {
+            const string key = @"Software\Classes\.spn";
+            object before;
+            using (RegistryKey ck = Registry.CurrentUser.CreateSubKey(key))
+            {
+                before = ck.GetValue("");
+                ck.SetValue("", "Other.Document");
+            }
+            try
+            {
+                using (var main = new MainForm())
+                {
+                    main.Show();
+                    Assert.False(FileAssociator.IsAssociated());
+                    AnswerNext(DialogResult.OK);
+                    Ui.Call(main, "_mAssoc_Click", main, EventArgs.Empty);
+                    Assert.True(FileAssociator.IsAssociated());
+                }
+            }
+            finally
+            {
+                using (RegistryKey ck = Registry.CurrentUser.CreateSubKey(key))
+                    if (before != null) ck.SetValue("", before);
             }
         }
 

@@ -1,8 +1,10 @@
 using System;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
@@ -100,6 +102,19 @@ namespace SelvaLia.Tests
                 Assert.Equal(path, lf.CurrentFile);
                 Assert.Single(lf.Document.Objects);
             }
+        }
+
+        [Fact]
+        public void CrashIsLoggedAndReported()
+        {
+            string dir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "crash");
+            Func<Form> box = AnswerNext(DialogResult.OK);
+            typeof(MainForm).Assembly.GetType("SelvaLia.Program").GetMethod("HandleCrash", BindingFlags.NonPublic | BindingFlags.Static)
+                .Invoke(null, new object[] { new InvalidOperationException("boom-" + _dir) });
+            Assert.NotNull(box());
+            string log = Directory.GetFiles(dir, "crash_*.txt").OrderBy(File.GetLastWriteTimeUtc).Last();
+            Assert.Contains("boom-" + _dir, File.ReadAllText(log));
+            File.Delete(log);
         }
 
         [Fact]

@@ -69,15 +69,16 @@ namespace SelvaLia
                 int clientW = Math.Max(1, form.Width - borderW);
                 int clientH = Math.Max(1, form.Height - borderH);
 
-                // Only direct children are checked. A bottom-docked control is pinned to the
-                // client bottom at full client width, and shortened if it is taller than the
-                // client area. Once undocked, it is no longer matched on later passes.
+                // Only direct children are checked. A bottom-docked control reaching below the
+                // client area is pinned to the client bottom at full client width, and shortened if
+                // it is taller than the client area. Once undocked, it is no longer matched on later
+                // passes. (A second bottom-docked control stacked above the first stays docked.)
                 foreach (Control c in form.Controls)
                 {
                     if (c.Dock != DockStyle.Bottom) continue;
                     int h = Math.Min(c.Height, clientH);
                     int y = clientH - h;
-                    if (c.Top != y || c.Width != clientW)
+                    if (c.Bottom > clientH || c.Width != clientW)
                     {
                         c.Dock = DockStyle.None; // take over bounds while attached to the bottom
                         c.Bounds = new Rectangle(0, y, clientW, h);

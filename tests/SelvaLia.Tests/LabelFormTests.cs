@@ -1,4 +1,7 @@
 using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Imaging;
 using System.IO;
 using System.Windows.Forms;
 using Xunit;
@@ -43,6 +46,195 @@ namespace SelvaLia.Tests
                 Assert.Equal(2, panel.Document.Objects.Count);
             }
             File.Delete(path);
+        }
+
+        private static void PlaceAt(LabelForm form, DesignTool tool, float xMm, float yMm)
+        {
+            LabelDesignPanel panel = form.DesignPanel;
+            form.SetActiveTool(tool);
+            Ui.Click(panel, panel.PaperOffsetX + (int)panel.MmToPx(xMm), panel.PaperOffsetY + (int)panel.MmToPx(yMm));
+        }
+
+        /// <summary>运行 act，期间出现的每个模态窗口都以“取消”关闭并记下；act 返回时计时器停止。</summary>
+        private static List<Form> DialogsDuring(Action act)
+        {
+            var seen = new List<Form>();
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += delegate
+            {
+                foreach (Form f in new System.Collections.ArrayList(Application.OpenForms))
+                {
+                    if (!f.Modal || !f.Visible || seen.Contains(f)) continue;
+                    seen.Add(f);
+                    f.DialogResult = DialogResult.Cancel;
+                }
+            };
+            timer.Start();
+            try { act(); }
+            finally { timer.Stop(); timer.Dispose(); }
+            return seen;
+        }
+
+        [Fact]
+        public void EachCreateToolOpensItsDialogAndPlacesItsObject_ImageWithoutDialog()
+        {
+            string png = Path.Combine(Path.GetTempPath(), "selvalia-img-" + Guid.NewGuid().ToString("N") + ".png");
+            using (var bmp = new Bitmap(40, 20)) bmp.Save(png, ImageFormat.Png);
+            using (var form = new LabelForm(new LabelDocument()))
+            {
+                form.Show();
+                LabelDesignPanel panel = form.DesignPanel;
+
+                Ui.OnDialog<BarcodePropertyForm>(null, DialogResult.OK);
+                PlaceAt(form, DesignTool.QrCode, 2, 2);
+                Ui.OnDialog<LinePropertyForm>(null, DialogResult.OK);
+                PlaceAt(form, DesignTool.Line, 2, 20);
+                Ui.OnDialog<LinePropertyForm>(null, DialogResult.OK);
+                PlaceAt(form, DesignTool.Slash, 20, 20);
+                Ui.OnDialog<LinePropertyForm>(null, DialogResult.OK);
+                PlaceAt(form, DesignTool.Rectangle, 40, 2);
+                Ui.OnDialog<ObjectPropertyForm>(null, DialogResult.OK);
+                PlaceAt(form, DesignTool.Table, 2, 25);
+                // RFID 窗口底部两条停靠栏（通信目标、确定/取消）都看得见，确定键不被遮住
+                bool buttonsShown = false;
+                Ui.OnDialog(f => { f.DialogResult = DialogResult.OK; return true; });   // 选 RFID 工具时的提示框
+                Ui.OnDialog<RFIDPropertyForm>(f => buttonsShown = Ui.Field<Control>(f, "gTarget").Bottom <= Ui.Field<Control>(f, "bottom").Top, DialogResult.OK);
+                PlaceAt(form, DesignTool.Rfid, 40, 25);
+                Assert.True(buttonsShown);
+
+                panel.PendingImagePath = png;
+                List<Form> dialogs = DialogsDuring(() => PlaceAt(form, DesignTool.Image, 30, 10));
+                Assert.Empty(dialogs);
+
+                var types = new List<ObjectType>();
+                foreach (LabelObject o in panel.Document.Objects) types.Add(o.ObjectType);
+                Assert.Equal(new[] { ObjectType.QrCode, ObjectType.Line, ObjectType.Slash, ObjectType.Rectangle,
+                    ObjectType.Table, ObjectType.Rfid, ObjectType.Image }, types.ToArray());
+                Assert.NotNull(panel.Document.Objects[6].ImageData);
+                Assert.Equal(DesignTool.Select, panel.ActiveTool);
+            }
+            File.Delete(png);
+        }
+
+        [Fact]
+        public void DoubleClickOrPropertiesMenuOpensExactlyOneDialog()
+        {
+            var doc = new LabelDocument();
+            doc.Objects.Add(new LabelObject { ObjectType = ObjectType.Text, X = 5, Y = 5, Width = 20, Height = 6 });
+            using (var form = new LabelForm(doc))
+            {
+                form.Show();
+                LabelDesignPanel panel = form.DesignPanel;
+                int x = panel.PaperOffsetX + (int)panel.MmToPx(10), y = panel.PaperOffsetY + (int)panel.MmToPx(7);
+                Ui.Click(panel, x, y);
+                List<Form> dialogs = DialogsDuring(() => Ui.Call(panel, "OnDoubleClick", EventArgs.Empty));
+                Assert.Single(dialogs);
+                Assert.IsType<TextPropertyForm>(dialogs[0]);
+                dialogs = DialogsDuring(() => Ui.Call(form, "_mProp_Click", form, EventArgs.Empty));
+                Assert.Single(dialogs);
+                Assert.IsType<TextPropertyForm>(dialogs[0]);
+            }
+        }
+
+        [Fact]
+        public void WindowKeysCutCopyPasteSelectAllUndoRedo_DeleteAndZoom()
+        {
+            var doc = new LabelDocument();
+            doc.Objects.Add(new LabelObject { ObjectType = ObjectType.Text, X = 5, Y = 5, Width = 20, Height = 6 });
+            using (var form = new LabelForm(doc))
+            {
+                form.Show();
+                LabelDesignPanel panel = form.DesignPanel;
+                Action<Keys> key = k => Ui.Call(form, "OnKeyDown", new KeyEventArgs(Keys.Control | k));
+
+                key(Keys.A);
+                Assert.Single(panel.SelectedObjects);
+                key(Keys.C);
+                key(Keys.V);
+                Assert.Equal(2, panel.Document.Objects.Count);
+                Assert.NotSame(panel.Document.Objects[0], panel.Document.Objects[1]);
+                key(Keys.Z);
+                Assert.Single(panel.Document.Objects);
+                key(Keys.Y);
+                Assert.Equal(2, panel.Document.Objects.Count);
+
+                key(Keys.A);
+                key(Keys.X);
+                Assert.Empty(panel.Document.Objects);
+                key(Keys.V);
+                Assert.Equal(2, panel.Document.Objects.Count);
+                form.DeleteSelected();   // 编辑→删除
+                Assert.Empty(panel.Document.Objects);
+
+                float z = panel.Zoom;
+                form.ZoomIn();
+                Assert.Equal(z * 1.25f, panel.Zoom, 3);
+                form.ZoomOut();
+                Assert.Equal(z, panel.Zoom, 3);
+            }
+        }
+
+        [Fact]
+        public void ToolbarFontSetsTextAndBarcodes_StyleOnlyOn2D_LeavesShapes()
+        {
+            var doc = new LabelDocument();
+            doc.Objects.Add(new LabelObject { ObjectType = ObjectType.Text, X = 2, Y = 2, Width = 20, Height = 6 });
+            doc.Objects.Add(new LabelObject { ObjectType = ObjectType.Barcode1D, X = 2, Y = 10, Width = 30, Height = 10 });
+            doc.Objects.Add(new LabelObject { ObjectType = ObjectType.QrCode, X = 35, Y = 2, Width = 15, Height = 15 });
+            doc.Objects.Add(new LabelObject { ObjectType = ObjectType.Line, X = 2, Y = 30, Width = 30, Height = 0 });
+            using (var form = new LabelForm(doc))
+            {
+                form.Show();
+                LabelDesignPanel panel = form.DesignPanel;
+                float qrSize = doc.Objects[2].FontSize;
+                panel.SelectAll();
+                Ui.Field<ToolStripComboBox>(form, "_cmbSize").Text = "20";
+                Ui.Field<ToolStripButton>(form, "_btnBold").Checked = true;
+                Ui.Call(form, "_btnBold_Click", form, EventArgs.Empty);
+
+                LabelObject text = panel.Document.Objects[0], bar = panel.Document.Objects[1], qr = panel.Document.Objects[2], line = panel.Document.Objects[3];
+                Assert.Equal(20f, text.FontSize);
+                Assert.True(text.FontBold);
+                Assert.Equal(20f, bar.FontSize);
+                Assert.True(bar.FontBold);
+                Assert.True(qr.FontBold);
+                Assert.Equal(qrSize, qr.FontSize);
+                Assert.False(line.FontBold);
+            }
+        }
+
+        [Fact]
+        public void LabelSetupAndBarSpaceDialogsChangeTheDocument_UndoRestores()
+        {
+            var doc = new LabelDocument();
+            doc.Objects.Add(new LabelObject { ObjectType = ObjectType.Barcode1D, X = 2, Y = 10, Width = 30, Height = 10, BarWidth = 0.3 });
+            using (var form = new LabelForm(doc))
+            {
+                form.Show();
+                LabelDesignPanel panel = form.DesignPanel;
+                double width = doc.LabelWidth;
+
+                Ui.OnDialog<LabelSetupForm>(f =>
+                {
+                    Ui.Field<ComboBox>(f, "_cboMode").SelectedIndex = 2;
+                    Ui.Field<TextBox>(f, "_txtPath").Text = "127.0.0.1";
+                    Ui.Field<NumericUpDown>(f, "_udPageW").Value = (decimal)(width + 20);
+                }, DialogResult.OK);
+                form.OpenLabelSetup();
+                Assert.Equal(width + 20, panel.Document.LabelWidth);
+                Assert.Equal(2, panel.Document.PrintMode);
+                Assert.Equal("127.0.0.1", panel.Document.PrinterPath);
+
+                panel.SelectAll();
+                Ui.OnDialog<BarSpaceAdjustForm>(f => Ui.Field<NumericUpDown>(f, "_udBarWidth").Value = 0.5m, DialogResult.OK);
+                form.OpenBarSpaceAdjust();
+                Assert.Equal(0.5, panel.Document.Objects[0].BarWidth);
+
+                form.Undo();
+                Assert.Equal(0.3, panel.Document.Objects[0].BarWidth);
+                form.Undo();
+                Assert.Equal(width, panel.Document.LabelWidth);
+            }
         }
     }
 }

@@ -236,5 +236,29 @@ namespace SelvaLia.Tests
                 Assert.Equal(width, panel.Document.LabelWidth);
             }
         }
+
+        [Fact]
+        public void UndoPastDepthLimitKeepsTheNewestSteps()
+        {
+            var doc = new LabelDocument();
+            doc.Objects.Add(new LabelObject { ObjectType = ObjectType.Barcode1D, X = 2, Y = 10, Width = 30, Height = 10, BarWidth = 0.1 });
+            using (var form = new LabelForm(doc))
+            {
+                form.Show();
+                LabelDesignPanel panel = form.DesignPanel;
+                panel.SelectAll();
+                // 35 步（超过 30 层）：第 n 步把条宽设为 0.1 + n/100
+                for (int n = 1; n <= 35; n++)
+                {
+                    decimal w = 0.1m + n / 100m;
+                    Ui.OnDialog<BarSpaceAdjustForm>(f => Ui.Field<NumericUpDown>(f, "_udBarWidth").Value = w, DialogResult.OK);
+                    form.OpenBarSpaceAdjust();
+                }
+                form.Undo();
+                Assert.Equal(0.44, panel.Document.Objects[0].BarWidth, 3);
+                for (int n = 0; n < 40; n++) form.Undo();
+                Assert.Equal(0.15, panel.Document.Objects[0].BarWidth, 3);   // 最早只能回到第 5 步之后
+            }
+        }
     }
 }

@@ -341,8 +341,8 @@ namespace SelvaLia
             }
         }
 
-        // 保存/加载（XML，整体加密存储）
-        public void Save(string path)
+        // 保存/加载（XML，整体加密存储）；保存失败时提示并返回 false
+        public bool Save(string path)
         {
             try
             {
@@ -366,8 +366,9 @@ namespace SelvaLia
                 File.WriteAllBytes(tmp, EncryptTemplate(xml));
                 File.Copy(tmp, path, true);
                 try { File.Delete(tmp); } catch { }
+                return true;
             }
-            catch (Exception ex) { MessageBox.Show("保存模板失败：" + ex.Message); }
+            catch (Exception ex) { MessageBox.Show("保存模板失败：" + ex.Message); return false; }
         }
 
         public static LabelDocument Load(string path)

@@ -779,7 +779,7 @@ namespace SelvaLia
                 try
                 {
                     ApplySecurityToDocument(_panel.Document);
-                    _panel.Document.Save(_currentFile);
+                    if (!_panel.Document.Save(_currentFile)) return;   // 保存失败：仍为未保存
                 }
                 finally
                 {
@@ -799,17 +799,17 @@ namespace SelvaLia
                 sfd.AddExtension = true;
                 if (sfd.ShowDialog(this) == DialogResult.OK)
                 {
-                    _currentFile = sfd.FileName;
                     _saving = true;
                     try
                     {
                         ApplySecurityToDocument(_panel.Document);
-                        _panel.Document.Save(_currentFile);
+                        if (!_panel.Document.Save(sfd.FileName)) return;   // 保存失败：仍为未保存，不换文件名
                     }
                     finally
                     {
                         _saving = false;
                     }
+                    _currentFile = sfd.FileName;
                     _dirty = false;
                     this.Text = Path.GetFileName(sfd.FileName) + " - SelvaLia";
                     _lblInfo.Text = "已保存：" + _currentFile;
@@ -1058,9 +1058,8 @@ namespace SelvaLia
 
         private void SaveWholeLabelToPrinter()
         {
-            // 弹出打印窗体
-            PrintPropertyForm form = new PrintPropertyForm(_panel.Document);
-            form.ShowDialog(this);
+            // 弹出打印窗体（同“文件→打印”：流水号推进则提醒保存）
+            Print();
         }
 
         // ============================================================

@@ -14,6 +14,7 @@ namespace SelvaLia
 
         private readonly LabelDocument _doc;
         private bool _loadingDoc;   // 批量给控件赋值期间不触发联动
+        private double _loadedPageW, _loadedPageH;   // 载入时的页面尺寸：页面框未改动时按公式重算
 
         private System.ComponentModel.IContainer components = null;
 
@@ -200,14 +201,16 @@ namespace SelvaLia
             // 分辨率：优先读取所选打印机的最大分辨率，读不到时用文档值，再不行用 203。
             if (!AutoFillDpi())
                 SetDpiValue(doc.Dpi > 0 ? doc.Dpi : 203);
-            // The page and label boxes both take the document's LabelWidth and LabelHeight, which
-            // ApplyTo fills with the page size. Each value must lie within its box's
-            // Minimum..Maximum, or setting Value throws.
+            // The page boxes take the document's LabelWidth and LabelHeight, which ApplyTo fills
+            // with the page size; the label boxes take the inverse of its formula. Each value must
+            // lie within its box's Minimum..Maximum, or setting Value throws.
             _udPageW.Value = (decimal)doc.LabelWidth;
             _udPageH.Value = (decimal)doc.LabelHeight;
+            _loadedPageW = doc.LabelWidth;
+            _loadedPageH = doc.LabelHeight;
             // Label boxes get at least 0.5 even when the document holds zero or less.
-            _udLabelW.Value = Math.Max(0.5m, (decimal)doc.LabelWidth);
-            _udLabelH.Value = Math.Max(0.5m, (decimal)doc.LabelHeight);
+            _udLabelW.Value = Math.Max(0.5m, (decimal)(doc.LabelWidth - doc.LeftMargin - doc.RightMargin - doc.GapX * (Math.Max(1, doc.Columns) - 1)));
+            _udLabelH.Value = Math.Max(0.5m, (decimal)(doc.LabelHeight - doc.TopMargin - doc.BottomMargin - doc.GapY * (Math.Max(1, doc.Rows) - 1)));
             _udGapX.Value = (decimal)doc.GapX;
             _udGapY.Value = (decimal)doc.GapY;
             _udCols.Value = Math.Max(1, doc.Columns);
@@ -242,9 +245,9 @@ namespace SelvaLia
             double lw = (double)_udLabelW.Value, lh = (double)_udLabelH.Value;
             double pw = lw + (double)_udLeft.Value + (double)_udRight.Value + (double)_udGapX.Value * (doc.Columns - 1);
             double ph = lh + (double)_udTop.Value + (double)_udBottom.Value + (double)_udGapY.Value * (doc.Rows - 1);
-            // 如页面设置里手动改过，使用用户值；否则用自动计算
-            if (_udPageW.Value > 0 && Math.Abs((double)_udPageW.Value - lw) > 0.001) pw = (double)_udPageW.Value;
-            if (_udPageH.Value > 0 && Math.Abs((double)_udPageH.Value - lh) > 0.001) ph = (double)_udPageH.Value;
+            // 如页面设置里手动改过（不等于标签框，也不是载入时的值），使用用户值；否则用自动计算
+            if (_udPageW.Value > 0 && Math.Abs((double)_udPageW.Value - lw) > 0.001 && Math.Abs((double)_udPageW.Value - _loadedPageW) > 0.001) pw = (double)_udPageW.Value;
+            if (_udPageH.Value > 0 && Math.Abs((double)_udPageH.Value - lh) > 0.001 && Math.Abs((double)_udPageH.Value - _loadedPageH) > 0.001) ph = (double)_udPageH.Value;
             doc.LabelWidth = pw;
             doc.LabelHeight = ph;
         }
@@ -261,8 +264,8 @@ namespace SelvaLia
             ph = lh + top + bottom + gy * (rows - 1);
             double mw = (double)_udPageW.Value, mh = (double)_udPageH.Value;
             // Same rule as ApplyTo, so the sketch shows the size that would be saved.
-            if (mw > 0 && Math.Abs(mw - lw) > 0.001) pw = mw;
-            if (mh > 0 && Math.Abs(mh - lh) > 0.001) ph = mh;
+            if (mw > 0 && Math.Abs(mw - lw) > 0.001 && Math.Abs(mw - _loadedPageW) > 0.001) pw = mw;
+            if (mh > 0 && Math.Abs(mh - lh) > 0.001 && Math.Abs(mh - _loadedPageH) > 0.001) ph = mh;
         }
 
         private void RefreshPreview()

@@ -238,6 +238,46 @@ namespace SelvaLia.Tests
         }
 
         [Fact]
+        public void LabelSetupOkKeepsThePage_FailedSaveKeepsTheWindowOpenAndUnsaved()
+        {
+            var doc = new LabelDocument();
+            doc.Objects.Add(new LabelObject { ObjectType = ObjectType.Line, X = 2, Y = 2, Width = 20, Height = 1 });
+            using (var form = new LabelForm(doc))
+            {
+                form.Show();
+                LabelDesignPanel panel = form.DesignPanel;
+                // 未改动确定两次，页面仍是 60×40；改标签宽后按 标签+边距+间距×(列数−1) 重算
+                for (int i = 0; i < 2; i++)
+                {
+                    Ui.OnDialog<LabelSetupForm>(null, DialogResult.OK);
+                    form.OpenLabelSetup();
+                }
+                Assert.Equal(60, panel.Document.LabelWidth);
+                Assert.Equal(40, panel.Document.LabelHeight);
+                Ui.OnDialog<LabelSetupForm>(f => Ui.Field<NumericUpDown>(f, "_udLabelW").Value = 50m, DialogResult.OK);
+                form.OpenLabelSetup();
+                Assert.Equal(54, panel.Document.LabelWidth);
+
+                // 关闭时选“是”保存到不存在的目录：报错后仍未保存，关闭取消
+                form.SelectAll();
+                form.DeleteSelected();
+                form.CurrentFile = Path.Combine(Path.GetTempPath(), "selvalia-missing-" + Guid.NewGuid().ToString("N"), "a.spn");
+                var seen = new List<Form>();
+                Ui.OnDialog(f =>
+                {
+                    if (seen.Contains(f)) return false;
+                    seen.Add(f);
+                    f.DialogResult = seen.Count == 1 ? DialogResult.Yes : DialogResult.OK;
+                    return seen.Count == 2;
+                });
+                form.Close();
+                Assert.Equal(2, seen.Count);
+                Assert.False(form.IsDisposed);
+                Assert.True(Ui.Field<bool>(form, "_dirty"));
+            }
+        }
+
+        [Fact]
         public void UndoPastDepthLimitKeepsTheNewestSteps()
         {
             var doc = new LabelDocument();

@@ -147,9 +147,11 @@ namespace SelvaLia.Tests
                     form.Print();
                     Assert.Equal("0002", doc.Objects[0].Text);
                     Assert.True(Ui.Field<bool>(form, "_dirty"));
-                    // 右键“保存整个标签到打印机”：同一打印窗体
+                    // 右键“保存整个标签到打印机”：同一打印窗体，推进的流水号同样标为已改
+                    Set(form, "_dirty", false);
                     InDialog<PrintPropertyForm>(f => Ui.Field<Button>(f, "_btnPrint").PerformClick(), DialogResult.Cancel);
                     Ui.Call(form, "SaveWholeLabelToPrinter");
+                    Assert.True(Ui.Field<bool>(form, "_dirty"));
                     List<string> jobs = printer.Jobs(2);
                     Assert.Equal(2, jobs.Count);
                     Assert.All(jobs, j => Assert.Contains("SIZE 40mm,30mm", j));

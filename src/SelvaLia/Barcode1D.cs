@@ -20,6 +20,7 @@ namespace SelvaLia
             return type == Barcode1DType.Ean13 || type == Barcode1DType.Ean8 || type == Barcode1DType.UpcA || type == Barcode1DType.UpcE;
         }
 
+        // code39StartStop 只决定可读文字两端是否显示 '*'：Code 39 的条总带起始/终止符
         public static string Encode(Barcode1DType type, string data, bool code39CheckDigit, bool code39StartStop)
         {
             bool[] modules;
@@ -29,7 +30,7 @@ namespace SelvaLia
                     modules = new Code128Writer().encode(data);
                     break;
                 case Barcode1DType.Code39:
-                    return EncodeCode39(data, code39CheckDigit, code39StartStop);
+                    return EncodeCode39(data, code39CheckDigit);
                 case Barcode1DType.Ean13:
                     modules = new EAN13Writer().encode(data);
                     break;
@@ -80,7 +81,7 @@ namespace SelvaLia
             return sb.ToString();
         }
 
-        private static string EncodeCode39(string data, bool checkDigit, bool startStop)
+        private static string EncodeCode39(string data, bool checkDigit)
         {
             int sum = 0;
             foreach (char c in data)
@@ -91,12 +92,10 @@ namespace SelvaLia
                 sum += v;
             }
             if (checkDigit) data += Code39Chars[sum % 43];
+            // ZXing 总是加起始/终止符 '*'
             StringBuilder sb = new StringBuilder();
             foreach (bool b in new Code39Writer().encode(data)) sb.Append(b ? '1' : '0');
-            string s = sb.ToString();
-            // ZXing 总是加起始/终止符 '*'（12 模块）及其间隔（1 模块），不要时去掉
-            if (!startStop) s = s.Substring(13, s.Length - 26);
-            return s;
+            return sb.ToString();
         }
 
         private static string EncodeCode11(string data)

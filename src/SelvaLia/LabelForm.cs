@@ -703,6 +703,7 @@ namespace SelvaLia
                 if (form.ShowDialog(this) == DialogResult.OK)
                 {
                     form.ApplyTo(o);
+                    _panel.FitBarcodeBox(o);   // 外框随条宽
                     _panel.Invalidate();
                     _undo.Push(beforeState);
                     if (_undo.Count > UndoMaxDepth) _undo = new Stack<LabelDocument>(_undo.Take(UndoMaxDepth).Reverse());

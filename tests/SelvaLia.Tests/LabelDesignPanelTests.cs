@@ -107,7 +107,7 @@ namespace SelvaLia.Tests
             table.TableCellTexts = new string[] { "A", null };
             objs.Add(table);
             objs.Add(Add(p, DesignTool.Image, 45, 40));
-            objs.Add(Add(p, DesignTool.Rfid, 65, 40));
+            LabelObject rfid = Add(p, DesignTool.Rfid, 65, 40);   // 只在画布上标记，不印出
             LabelObject rotated = Add(p, DesignTool.Text, 2, 58);
             rotated.Text = "ROTATED";
             p.SyncTextBounds(rotated);
@@ -136,7 +136,35 @@ namespace SelvaLia.Tests
                     Assert.True(DarkPixels(bmp, p, o.X, o.Y, o.Width, o.Height) > 10, o.ObjectType + " at " + o.X + "," + o.Y);
                 Assert.True(DarkPixels(bmp, p, rotated.X, rotated.Y + rotated.Height / 2, rotated.Width, rotated.Height / 2) > 10);
                 Assert.Equal(0, DarkPixels(bmp, p, hidden.X + 0.6, hidden.Y + 0.6, hidden.Width - 1.2, hidden.Height - 1.2));
+                Assert.Equal(0, DarkPixels(bmp, p, rfid.X, rfid.Y, rfid.Width, rfid.Height));
             }
+        }
+
+        [Fact]
+        public void BarcodeBoxFollowsItsBars_Code39Decodes_BlackBackReversesText()
+        {
+            MousePanel p = NewPanel(80, 40);
+            p.SetZoom(4f);
+            LabelObject bar = Add(p, DesignTool.Barcode1D, 5, 5);
+            bar.Barcode1DType = Barcode1DType.Code39;
+            bar.BarcodeData = "ABC-123";
+            p.SyncTextBounds(bar);   // LabelForm 在属性窗口确定后调用
+            Assert.Equal(Math.Round(Barcode1D.Encode(Barcode1DType.Code39, "ABC-123", false, false).Length * bar.BarWidth, 2), bar.Width);
+            LabelObject qr = Add(p, DesignTool.QrCode, 60, 5);
+            qr.BarcodeData = new string('Q', 60);
+            p.SyncTextBounds(qr);
+            Assert.Equal(Math.Round(Barcode2D.CreateMatrix(qr.Barcode2DType, qr.BarcodeData, qr.ErrorCorrectionLevel, qr.QrVersion, false, qr.DataMatrixShape).Width * qr.BarWidth, 2), qr.Width);
+            p.Document.Objects.Remove(qr);
+
+            // 未勾选“起始/结束符”的 Code 39 照样能读；■ 使条码文字白字黑底
+            using (Bitmap bmp = Render(p))
+            {
+                Assert.Equal("ABC-123", new ZXing.BarcodeReader().Decode(bmp).Text);
+                Assert.True(DarkPixels(bmp, p, bar.X + bar.Width / 2 - 2, bar.Y + bar.Height - 1.5, 4, 1) < 1000);
+            }
+            bar.FontBlackBack = true;
+            using (Bitmap bmp = Render(p))
+                Assert.True(DarkPixels(bmp, p, bar.X + bar.Width / 2 - 2, bar.Y + bar.Height - 1.5, 4, 1) > 1400);
         }
 
         [Fact]
@@ -331,12 +359,14 @@ namespace SelvaLia.Tests
             asForm.SendToBack();
             Assert.Same(a, p.Document.SortedObjects()[0]);
             Assert.True(a.Layer >= 0);
+            // 前移/后移每次越过绘制顺序上相邻的一个对象
             p.SelectObject(c, false);
             p.SendBackward();
+            Assert.Equal(new[] { a, c, b }, p.Document.SortedObjects());
             p.SendBackward();
-            Assert.True(c.Layer <= b.Layer);
+            Assert.Equal(new[] { c, a, b }, p.Document.SortedObjects());
             p.BringForward();
-            Assert.True(c.Layer > b.Layer - 1);
+            Assert.Equal(new[] { a, c, b }, p.Document.SortedObjects());
 
             p.ClearSelection();
             Assert.Empty(p.CopySelected());

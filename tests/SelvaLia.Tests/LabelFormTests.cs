@@ -229,6 +229,7 @@ namespace SelvaLia.Tests
                 Ui.OnDialog<BarSpaceAdjustForm>(f => Ui.Field<NumericUpDown>(f, "_udBarWidth").Value = 0.5m, DialogResult.OK);
                 form.OpenBarSpaceAdjust();
                 Assert.Equal(0.5, panel.Document.Objects[0].BarWidth);
+                Assert.Equal(Barcode1D.Encode(Barcode1DType.Code128Auto, doc.Objects[0].BarcodeData, false, false).Length * 0.5, panel.Document.Objects[0].Width, 2);   // 外框随条宽
 
                 form.Undo();
                 Assert.Equal(0.3, panel.Document.Objects[0].BarWidth);

@@ -1326,6 +1326,7 @@ namespace SelvaLia
             this._cboDateTimeType.Size = new System.Drawing.Size(300, 20);
             this._cboDateTimeType.TabIndex = 12;
             this._cboDateTimeType.SelectedIndexChanged += new System.EventHandler(this._subOption_Changed);
+            this._cboDateTimeType.TextUpdate += new System.EventHandler(this._subOption_Changed);
             // 
             // _lblDtOffset
             // 

@@ -975,7 +975,7 @@ namespace SelvaLia
             _cboSource.SelectedIndexChanged += _cboSource_SelectedIndexChanged;
 
             tipData.ForeColor = Color.Gray;
-            tipData.Location = new Point(30, 337); tipData.Name = "tipData"; tipData.Size = new Size(540, 28); tipData.TabIndex = 4;
+            tipData.Location = new Point(30, 420); tipData.Name = "tipData"; tipData.Size = new Size(540, 28); tipData.TabIndex = 4;
             tipData.Text = "数据源：固定=输入内容；流水号=按序号递增；日期/时间=自动取值；数据库=取当前记录字段。";
 
             _lblSerialType.Location = new Point(30, 312); _lblSerialType.Name = "_lblSerialType"; _lblSerialType.Size = new Size(100, 20);
@@ -1014,6 +1014,7 @@ namespace SelvaLia
             _cboDateTimeType.Location = new Point(130, 309); _cboDateTimeType.Name = "_cboDateTimeType"; _cboDateTimeType.Size = new Size(300, 20);
             _cboDateTimeType.TabIndex = 6;
             _cboDateTimeType.SelectedIndexChanged += _subOption_Changed;
+            _cboDateTimeType.TextUpdate += _subOption_Changed;
 
             _lblDtOffset.Location = new Point(30, 342); _lblDtOffset.Name = "_lblDtOffset"; _lblDtOffset.Size = new Size(100, 20);
             _lblDtOffset.TabIndex = 7; _lblDtOffset.Text = "偏移(天)："; _lblDtOffset.TextAlign = ContentAlignment.MiddleRight;

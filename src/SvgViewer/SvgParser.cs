@@ -425,8 +425,8 @@ namespace SvgViewer
                     SvgGroup group = new SvgGroup();
                     SetCommon(group, node, style, doc);
                     float pw = doc.ContentBox.Width, ph = doc.ContentBox.Height;
-                    float x = Len(SvgValue.Attr(node, "x"), pw, style.FontSize);
-                    float y = Len(SvgValue.Attr(node, "y"), ph, style.FontSize);
+                    float x = Len(SvgValue.Attr(node, "x"), pw, 0);
+                    float y = Len(SvgValue.Attr(node, "y"), ph, 0);
                     // The offset is applied before the element's own transform, so x and y are
                     // measured in the transformed system: with transform="scale(2)" and x="10",
                     // the content moves 20 units. The replaced matrix is disposed because the
@@ -451,8 +451,8 @@ namespace SvgViewer
                     SvgGroup group = new SvgGroup();
                     SetCommon(group, node, style, doc);
                     float pw = doc.ContentBox.Width, ph = doc.ContentBox.Height;
-                    float x = Len(SvgValue.Attr(node, "x"), pw, style.FontSize);
-                    float y = Len(SvgValue.Attr(node, "y"), ph, style.FontSize);
+                    float x = Len(SvgValue.Attr(node, "x"), pw, 0);
+                    float y = Len(SvgValue.Attr(node, "y"), ph, 0);
                     if (x != 0 || y != 0)
                     {
                         Matrix tr = new Matrix();
@@ -476,8 +476,8 @@ namespace SvgViewer
                     // separate elements, so their own x, y and styling are not used.
                     text.Text = CollectText(node);
                     float pw = doc.ContentBox.Width, ph = doc.ContentBox.Height;
-                    text.X = Len(SvgValue.Attr(node, "x"), pw, style.FontSize);
-                    text.Y = Len(SvgValue.Attr(node, "y"), ph, style.FontSize);
+                    text.X = Len(SvgValue.Attr(node, "x"), pw, 0);
+                    text.Y = Len(SvgValue.Attr(node, "y"), ph, 0);
                     doc.ElementCount++;
                     return text;
                 }
@@ -511,7 +511,8 @@ namespace SvgViewer
             // box.
             float pw = (doc != null) ? doc.ContentBox.Width : 300;
             float ph = (doc != null) ? doc.ContentBox.Height : 150;
-            float n = style.FontSize;
+            // A missing coordinate, size or radius is 0, as in SVG.
+            float n = 0;
             // Percentages on a circle radius are taken against the normalised diagonal sqrt((w² +
             // h²) / 2). For 300 x 150 that is sqrt(56250), about 237.2, so r="10%" is about 23.7.
             float pwb = (float)Math.Sqrt((pw * pw + ph * ph) / 2);

@@ -279,6 +279,33 @@ namespace SelvaLia.Tests
         }
 
         [Fact]
+        public void DataTab_StepBoxTakesClicks_TypedDateFormatReachesTheDataRow()
+        {
+            var doc = new LabelDocument();
+            LabelObject text = new LabelObject { ObjectType = ObjectType.Text }, bar = new LabelObject { ObjectType = ObjectType.Barcode1D };
+            foreach (Form f in new Form[] { new TextPropertyForm(text, doc), new BarcodePropertyForm(bar, false, doc) })
+                using (f)
+                {
+                    f.Show();
+                    Ui.Field<TabControl>(f, "tabs").SelectedTab = Ui.Field<TabPage>(f, "tabData");
+                    ComboBox source = Ui.Field<ComboBox>(f, "_cboSource");
+                    source.SelectedIndex = 1;   // 流水号：步进框不被提示遮住
+                    NumericUpDown step = Ui.Field<NumericUpDown>(f, "_udSerialStep");
+                    Assert.Same(step, step.Parent.GetChildAtPoint(new Point(step.Left + 5, step.Top + step.Height / 2)));
+                    source.SelectedIndex = 2;   // 日期/时间：键入的格式写回数据行
+                    ComboBox format = Ui.Field<ComboBox>(f, "_cboDateTimeType");
+                    format.Text = "yyyy-MM-dd HH:mm";
+                    Ui.Call(format, "OnTextUpdate", EventArgs.Empty);
+                    Ui.Call(f, "_btnOk_Click", f, EventArgs.Empty);
+                }
+            foreach (LabelObject o in new[] { text, bar })
+            {
+                Assert.Equal("yyyy-MM-dd HH:mm", o.DataItems[0].DateTimeFormat);
+                Assert.Matches(@"^\d{4}-\d\d-\d\d \d\d:\d\d$", LabelDesignPanel.ResolveContent(doc, o));
+            }
+        }
+
+        [Fact]
         public void UndoPastDepthLimitKeepsTheNewestSteps()
         {
             var doc = new LabelDocument();

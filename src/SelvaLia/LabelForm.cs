@@ -531,7 +531,11 @@ namespace SelvaLia
                 {
                     using (BarcodePropertyForm f = new BarcodePropertyForm(o, false, _panel.Document))
                     {
-                        if (f.ShowDialog(this) == DialogResult.OK) return true;
+                        if (f.ShowDialog(this) == DialogResult.OK)
+                        {
+                            _panel.FitBarcodeBox(o);   // 撤销基线即含随条的外框
+                            return true;
+                        }
                     }
                     break;
                 }
@@ -539,7 +543,11 @@ namespace SelvaLia
                 {
                     using (BarcodePropertyForm f = new BarcodePropertyForm(o, true, _panel.Document))
                     {
-                        if (f.ShowDialog(this) == DialogResult.OK) return true;
+                        if (f.ShowDialog(this) == DialogResult.OK)
+                        {
+                            _panel.FitBarcodeBox(o);   // 撤销基线即含随条的外框
+                            return true;
+                        }
                     }
                     break;
                 }
@@ -705,6 +713,7 @@ namespace SelvaLia
                     form.ApplyTo(o);
                     _panel.FitBarcodeBox(o);   // 外框随条宽
                     _panel.Invalidate();
+                    _dirty = true;
                     _undo.Push(beforeState);
                     if (_undo.Count > UndoMaxDepth) _undo = new Stack<LabelDocument>(_undo.Take(UndoMaxDepth).Reverse());
                     _redo.Clear();
@@ -727,6 +736,7 @@ namespace SelvaLia
                     form.ApplyTo(_panel.Document);
                     _panel.ResizeToContent();
                     _panel.Invalidate();
+                    _dirty = true;
                     _undo.Push(beforeState);
                     if (_undo.Count > UndoMaxDepth) _undo = new Stack<LabelDocument>(_undo.Take(UndoMaxDepth).Reverse());
                     _redo.Clear();

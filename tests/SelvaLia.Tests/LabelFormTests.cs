@@ -231,7 +231,21 @@ namespace SelvaLia.Tests
                 Assert.Equal(0.5, panel.Document.Objects[0].BarWidth);
                 Assert.Equal(Barcode1D.Encode(Barcode1DType.Code128Auto, doc.Objects[0].BarcodeData, false, false).Length * 0.5, panel.Document.Objects[0].Width, 2);   // 外框随条宽
 
-                form.Undo();
+                // 属性窗口改为更长的数据：此后每步撤销，外框仍随条
+                string shortData = LabelDesignPanel.ResolveContent(panel.Document, panel.Document.Objects[0]);
+                Ui.OnDialog<BarcodePropertyForm>(f =>
+                {
+                    Ui.Field<TextBox>(f, "_txtSubContent").Text = "1234567890ABCDEF";
+                    Ui.Call(f, "_btnOk_Click", f, EventArgs.Empty);
+                }, DialogResult.OK);
+                form.OpenObjectProperty();
+                foreach (string data in new[] { "1234567890ABCDEF", "1234567890ABCDEF", shortData })
+                {
+                    LabelObject bar = panel.Document.Objects[0];
+                    Assert.Equal(data, LabelDesignPanel.ResolveContent(panel.Document, bar));
+                    Assert.Equal(Barcode1D.Encode(Barcode1DType.Code128Auto, data, false, false).Length * 0.5, bar.Width, 2);
+                    form.Undo();
+                }
                 Assert.Equal(0.3, panel.Document.Objects[0].BarWidth);
                 form.Undo();
                 Assert.Equal(width, panel.Document.LabelWidth);
@@ -255,6 +269,7 @@ namespace SelvaLia.Tests
                 }
                 Assert.Equal(60, panel.Document.LabelWidth);
                 Assert.Equal(40, panel.Document.LabelHeight);
+                Assert.True(Ui.Field<bool>(form, "_dirty"));   // 确定即未保存，关闭时询问
                 Ui.OnDialog<LabelSetupForm>(f => Ui.Field<NumericUpDown>(f, "_udLabelW").Value = 50m, DialogResult.OK);
                 form.OpenLabelSetup();
                 Assert.Equal(54, panel.Document.LabelWidth);
@@ -322,6 +337,7 @@ namespace SelvaLia.Tests
                     Ui.OnDialog<BarSpaceAdjustForm>(f => Ui.Field<NumericUpDown>(f, "_udBarWidth").Value = w, DialogResult.OK);
                     form.OpenBarSpaceAdjust();
                 }
+                Assert.True(Ui.Field<bool>(form, "_dirty"));
                 form.Undo();
                 Assert.Equal(0.44, panel.Document.Objects[0].BarWidth, 3);
                 for (int n = 0; n < 40; n++) form.Undo();

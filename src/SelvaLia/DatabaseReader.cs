@@ -181,7 +181,7 @@ namespace SelvaLia
                     foreach (XElement ch in cell.Elements())
                     {
                         if (ch.Name.LocalName == "v") val = ch.Value;
-                        else if (ch.Name.LocalName == "t" && type == "inlineStr") val = ch.Value;
+                        else if (ch.Name.LocalName == "is" && type == "inlineStr") val = ch.Value;
                     }
                     // A shared-string index that does not parse or is out of range leaves the raw
                     // index text as the cell value.

@@ -247,6 +247,7 @@ namespace SelvaLia
             _grid.DataSource = null;
             _cmbSheet.Items.Clear();
             _lstFields.Items.Clear();
+            _table = null;
             _totalRows = 0;
             try
             {
@@ -396,7 +397,7 @@ namespace SelvaLia
                         foreach (XElement cn in c.Elements())
                         {
                             if (cn.Name.LocalName == "v") val = cn.Value;
-                            else if (cn.Name.LocalName == "t" && t == "inlineStr") val = cn.Value;
+                            else if (cn.Name.LocalName == "is" && t == "inlineStr") val = cn.Value;
                         }
                         // A shared-string cell holds an index into the sharedStrings list. An
                         // index that fails to parse or is out of range keeps the raw text as the
@@ -568,13 +569,14 @@ namespace SelvaLia
                     _connString = f.ConnectionString;
                 }
             }
+            object conn = null;
             try
             {
                 // MySql.Data is loaded from the application folder at run time and used through
                 // reflection. If it is absent, the exception is shown by the catch below.
                 Assembly asm = Assembly.LoadFrom(Path.Combine(Application.StartupPath, "MySql.Data.dll"));
                 Type connType = asm.GetType("MySql.Data.MySqlClient.MySqlConnection");
-                object conn = Activator.CreateInstance(connType, _connString);
+                conn = Activator.CreateInstance(connType, _connString);
                 conn.GetType().InvokeMember("Open", BindingFlags.Instance | BindingFlags.Public | BindingFlags.InvokeMethod, null, conn, null);
                 _cmbSheet.Items.Clear();
                 object dt = conn.GetType().InvokeMember("GetSchema", BindingFlags.Instance | BindingFlags.Public | BindingFlags.InvokeMethod, null, conn, new object[] { "Tables" });
@@ -590,15 +592,17 @@ namespace SelvaLia
                 LoadMySqlSheet();
             }
             catch (Exception ex) { MessageBox.Show("MySQL 读取失败（需要 MySql.Data.dll）：" + ex.Message); }
+            finally { if (conn != null) ((IDisposable)conn).Dispose(); }
         }
 
         private void LoadMySqlSheet()
         {
+            object conn = null;
             try
             {
                 Assembly asm = Assembly.LoadFrom(Path.Combine(Application.StartupPath, "MySql.Data.dll"));
                 Type connType = asm.GetType("MySql.Data.MySqlClient.MySqlConnection");
-                object conn = Activator.CreateInstance(connType, _connString);
+                conn = Activator.CreateInstance(connType, _connString);
                 conn.GetType().InvokeMember("Open", BindingFlags.Instance | BindingFlags.Public | BindingFlags.InvokeMethod, null, conn, null);
                 Type adType = asm.GetType("MySql.Data.MySqlClient.MySqlDataAdapter");
                 // Backticks in the table name are doubled so the name stays a single quoted MySQL
@@ -612,6 +616,7 @@ namespace SelvaLia
                 UpdateHint();
             }
             catch (Exception ex) { MessageBox.Show("读取表失败：" + ex.Message); }
+            finally { if (conn != null) ((IDisposable)conn).Dispose(); }
         }
 
         private void DeleteDatabase()
@@ -689,7 +694,7 @@ namespace SelvaLia
             finally { UseWaitCursor = false; }
         }
 
-        private void _btnRefresh_Click(object sender, EventArgs e) { OpenDatabase(); }
+        private void _btnRefresh_Click(object sender, EventArgs e) { if (File.Exists(_file)) LoadDatabase(); else OpenDatabase(); }
 
         private void _grid_DataBindingComplete(object sender, DataGridViewBindingCompleteEventArgs e)
         {

@@ -14,7 +14,7 @@ namespace SelvaLia.Tests
         public DatabaseReaderTests() { Directory.CreateDirectory(_dir); }
         public void Dispose() { try { Directory.Delete(_dir, true); } catch { } }
 
-        /// <summary>写一个最小的 .xlsx：每个工作表一组行（单元格为共享字符串）。</summary>
+        /// <summary>写一个最小的 .xlsx：每个工作表一组行（单元格为共享字符串，以 "is:" 开头的写成内联字符串）。</summary>
         internal static void WriteXlsx(string path, params string[][][] sheets)
         {
             const string ns = "http://schemas.openxmlformats.org/spreadsheetml/2006/main";
@@ -39,7 +39,13 @@ namespace SelvaLia.Tests
                         data.Append("<row>");
                         for (int c = 0; c < sheets[s][r].Length; c++)
                         {
-                            data.Append("<c r=\"" + (char)('A' + c) + (r + 1) + "\" t=\"s\"><v>" + count++ + "</v></c>");
+                            string cell = "<c r=\"" + (char)('A' + c) + (r + 1) + "\" t=\"";
+                            if (sheets[s][r][c].StartsWith("is:"))
+                            {
+                                data.Append(cell + "inlineStr\"><is><t>" + sheets[s][r][c].Substring(3) + "</t></is></c>");
+                                continue;
+                            }
+                            data.Append(cell + "s\"><v>" + count++ + "</v></c>");
                             shared.Append("<si><t>" + sheets[s][r][c] + "</t></si>");
                         }
                         data.Append("</row>");
@@ -77,7 +83,7 @@ namespace SelvaLia.Tests
             string path = Path.Combine(_dir, "a.xlsx");
             WriteXlsx(path,
                 new[] { new[] { "Name", "Qty" }, new[] { "A", "1" } },
-                new[] { new[] { "Code", "Price" }, new[] { "X9", "2.5" }, new[] { "Y8" } });
+                new[] { new[] { "Code", "Price" }, new[] { "is:X9", "2.5" }, new[] { "Y8" } });
             var doc = new LabelDocument { DatabaseType = 0, DatabaseFile = path, DatabaseHasHeader = true, DatabaseTable = "Sheet2" };
 
             DataTable t = DatabaseReader.ReadTable(doc);
@@ -85,6 +91,9 @@ namespace SelvaLia.Tests
             Assert.Equal("X9", t.Rows[0]["Code"]);
             Assert.Equal("2.5", t.Rows[0]["Price"]);
             Assert.Equal("Y8", t.Rows[1]["Code"]);
+            // 设置窗口的预览读同一个内联字符串
+            using (DatabaseSetupForm f = new DatabaseSetupForm(doc))
+                Assert.Equal("X9", Ui.Field<DataTable>(f, "_table").Rows[0]["Code"]);
         }
     }
 }

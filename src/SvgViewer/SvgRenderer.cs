@@ -257,9 +257,8 @@ namespace SvgViewer
         }
 
         /// <summary>
-        /// The measured width is divided by M11 of the current transform, so 120 under scale 2
-        /// becomes 60. A near-zero M11 returns the raw width. A failure returns 0, leaving the text
-        /// at its x.
+        /// The width is in world units, like the text's x, whatever the current transform. A
+        /// failure returns 0, leaving the text at its x.
         /// </summary>
         private static Single MeasureTextWidth(Graphics g, String text, Font font)
         {
@@ -268,10 +267,7 @@ namespace SvgViewer
                 using (StringFormat sf = new StringFormat(StringFormat.GenericTypographic))
                 {
                     SizeF rsz = g.MeasureString(text, font, new PointF(0f, 0f), sf);
-                    // 按当前坐标系的水平缩放比例换算测量宽度
-                    Single scale = Math.Abs(g.Transform.Elements[0]);
-                    if (scale > 0.0001f)
-                        return rsz.Width / scale;
+                    // 测量宽度已是当前坐标系（与文本 x 相同）的单位
                     return rsz.Width;
                 }
             }
@@ -407,13 +403,19 @@ namespace SvgViewer
                 {
                     gp.AddEllipse(cx - r, cy - r, r * 2f, r * 2f);
                     PathGradientBrush pb = new PathGradientBrush(gp);
+                    // Blend position 0 is the rim and 1 the centre, the reverse of SVG offsets, so
+                    // the stops are reversed and each offset becomes 1 - offset.
+                    Array.Reverse(colors);
+                    Array.Reverse(offs);
+                    for (Int32 i = 0; i < n; i++) offs[i] = 1f - offs[i];
                     pb.CenterColor = colors[n - 1];
                     pb.SurroundColors = new Color[] { colors[0] };
                     pb.InterpolationColors = blend;
                     if (g.HasFocus)
                     {
-                        // The focus is clamped to -1..1 on each axis.
-                        pb.FocusScales = new PointF(ClampF(fx, -1f, 1f), ClampF(fy, -1f, 1f));
+                        // The focus moves the centre point. It is clamped to -1..1 of the radius on
+                        // each axis.
+                        pb.CenterPoint = new PointF(cx + ClampF(fx, -1f, 1f) * r, cy + ClampF(fy, -1f, 1f) * r);
                     }
                     if (g.Transform != null)
                     {
@@ -469,9 +471,11 @@ namespace SvgViewer
                 if (st.DashArray != null && st.DashArray.Length > 0)
                 {
                     pen.DashStyle = DashStyle.Custom;
-                    // GDI+ scales dash lengths by the pen width, so 4,2 at width 2 draws 8-unit
-                    // dashes.
-                    pen.DashPattern = st.DashArray;
+                    // GDI+ scales dash lengths by the pen width, so they are divided by it to keep
+                    // SVG user units: 4,2 at width 2 is set as 2,1.
+                    Single[] dash = new Single[st.DashArray.Length];
+                    for (Int32 i = 0; i < dash.Length; i++) dash[i] = st.DashArray[i] / w;
+                    pen.DashPattern = dash;
                     pen.DashOffset = st.DashOffset;
                 }
             }

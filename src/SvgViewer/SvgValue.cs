@@ -118,7 +118,8 @@ namespace SvgViewer
             if (!float.TryParse(parts[0], NumberStyles.Float, Inv, out h)) return false;
             sat = Percent(parts[1]);
             lum = Percent(parts[2]);
-            if (parts.Length > 3) float.TryParse(parts[3], NumberStyles.Float, Inv, out a);
+            // Alpha is read as in rgba(): a number or a percentage, and a bad one rejects the colour.
+            if (parts.Length > 3 && !TryParseOpacity(parts[3], out a)) return false;
             // The hue is wrapped into 0..360 both ways, so -30 becomes 330, because C# % keeps the
             // sign.
             color = HslToRgb((h % 360 + 360) % 360, sat / 100f, lum / 100f, a);
@@ -202,7 +203,9 @@ namespace SvgViewer
             float v;
             string unit = null;
             int i = 0;
-            while (i < s.Length && (char.IsDigit(s[i]) || s[i] == '.' || s[i] == '+' || s[i] == '-' || s[i] == 'e' || s[i] == 'E')) i++;
+            // An e or E belongs to the number only when no letter follows, so "2em" keeps its unit.
+            while (i < s.Length && (char.IsDigit(s[i]) || s[i] == '.' || s[i] == '+' || s[i] == '-' ||
+                ((s[i] == 'e' || s[i] == 'E') && i + 1 < s.Length && !char.IsLetter(s[i + 1])))) i++;
             string num = s.Substring(0, i);
             if (i < s.Length) unit = s.Substring(i).Trim().ToLowerInvariant();
             if (!float.TryParse(num, NumberStyles.Float, Inv, out v)) return 0;

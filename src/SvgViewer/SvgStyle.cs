@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Drawing2D;
+using System.Linq;
 
 namespace SvgViewer
 {
@@ -61,8 +62,10 @@ namespace SvgViewer
 
         public void SortStops()
         {
-            // List.Sort is not stable, so stops with equal offsets may swap order.
-            Stops.Sort((a, b) => a.Offset.CompareTo(b.Offset));
+            // OrderBy is stable (List.Sort is not), so stops with equal offsets keep their order.
+            List<SvgGradientStop> sorted = Stops.OrderBy(s => s.Offset).ToList();
+            Stops.Clear();
+            Stops.AddRange(sorted);
         }
     }
 

@@ -57,6 +57,8 @@ namespace SvgViewer
                 b = Hex(h[4]) * 16 + Hex(h[5]);
                 if (h.Length == 8) a = Hex(h[6]) * 16 + Hex(h[7]);
                 ok = r >= 0 && g >= 0 && b >= 0 && a >= 0;
+                // A bad second digit's -1 can hide in a pair's sum, so every digit is checked.
+                foreach (char ch in h) if (Hex(ch) < 0) ok = false;
             }
             if (!ok) return false;
             color = Color.FromArgb(a, r, g, b);

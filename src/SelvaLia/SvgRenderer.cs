@@ -117,16 +117,24 @@ namespace SelvaLia
             return data != null && data.Length >= 2 && data[0] == 0x1F && data[1] == 0x8B;
         }
 
+        /// <summary>解压后 SVG 的上限；更大的 SVGZ 视为损坏</summary>
+        private const int MaxSvgBytes = 64 * 1024 * 1024;
+
         private static byte[] Decompress(byte[] data)
         {
             using (var ms = new MemoryStream(data, writable: false))
             using (var gz = new GZipStream(ms, CompressionMode.Decompress))
             using (var outMs = new MemoryStream())
             {
-                // The whole decompressed stream is held in memory.
+                // The whole decompressed stream is held in memory, up to MaxSvgBytes; past that it
+                // throws, which the callers treat as a failed decompression.
                 var buf = new byte[8192];
                 int n;
-                while ((n = gz.Read(buf, 0, buf.Length)) > 0) outMs.Write(buf, 0, n);
+                while ((n = gz.Read(buf, 0, buf.Length)) > 0)
+                {
+                    outMs.Write(buf, 0, n);
+                    if (outMs.Length > MaxSvgBytes) throw new InvalidDataException("SVGZ 解压后过大。");
+                }
                 return outMs.ToArray();
             }
         }

@@ -172,8 +172,12 @@ namespace SelvaLia
 
         private void PdfPrint()
         {
-            // Prints _doc as it stands; edits in the controls reach it only through ApplyTo.
-            PrintService.Print(_doc, true, this);
+            // Prints _doc's objects with the settings now in the controls; _doc itself changes only
+            // through ApplyTo on OK.
+            LabelDocument doc = new LabelDocument { Objects = _doc.Objects, DatabaseFields = _doc.DatabaseFields, DbTable = _doc.DbTable,
+                DbIndex = _doc.DbIndex, DbSelected = _doc.DbSelected, SerialCounter = _doc.SerialCounter };
+            ApplyTo(doc);
+            PrintService.Print(doc, true, this);
         }
 
         private void LoadValues()

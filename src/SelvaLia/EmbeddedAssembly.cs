@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
 using System.Reflection;
@@ -11,6 +12,7 @@ namespace SelvaLia
     internal static class EmbeddedAssembly
     {
         private static bool _init = false;
+        private static readonly Dictionary<string, Assembly> _loaded = new Dictionary<string, Assembly>();   // 已加载的内嵌程序集：再次请求时返回同一份
 
         /// <summary>
         /// Must run before any type from an embedded assembly is first used, or that load fails
@@ -75,6 +77,8 @@ namespace SelvaLia
             // Maps e.g. "ZXing, Version=..., Culture=..." to the resource "SelvaLia.ZXing.dll".
             String shortName = new AssemblyName(args.Name).Name;
             String resName = "SelvaLia." + shortName + ".dll";
+            Assembly loaded;
+            if (_loaded.TryGetValue(resName, out loaded)) return loaded;
             Assembly ass = Assembly.GetExecutingAssembly();
             using (Stream s = ass.GetManifestResourceStream(resName))
             {
@@ -82,7 +86,7 @@ namespace SelvaLia
                 // proceeds.
                 if (s == null) return null;
                 byte[] data = ReadAllBytes(s);
-                return Assembly.Load(data);
+                return _loaded[resName] = Assembly.Load(data);
             }
         }
     }

@@ -123,11 +123,14 @@ namespace SelvaLia
                         string ext = Path.GetExtension(f).ToLowerInvariant();
                         if (ext != ".svg" && ext != ".svgz" && ext != ".png" && ext != ".jpg" && ext != ".jpeg" && ext != ".bmp" && ext != ".gif")
                             continue;
+                        byte[] data;
+                        try { data = File.ReadAllBytes(f); }
+                        catch { continue; }   // 读不出的文件跳过，其余照常加载
                         var item = new IconFile
                         {
                             Category = catName,
                             Name = Path.GetFileName(f),
-                            Data = File.ReadAllBytes(f)
+                            Data = data
                         };
                         // A folder becomes a category only with at least one accepted file, so
                         // folders without supported images never appear.

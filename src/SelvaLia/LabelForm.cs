@@ -1032,7 +1032,7 @@ namespace SelvaLia
             SaveFileDialog sfd = new SaveFileDialog();
             sfd.Filter = "PNG 图片 (*.png)|*.png|BMP 图片 (*.bmp)|*.bmp";
             sfd.FileName = "object_" + DateTime.Now.ToString("yyyyMMddHHmmss") + ".png";
-            if (sfd.ShowDialog(this) != DialogResult.OK) return;
+            if (sfd.ShowDialog(this) != DialogResult.OK) { sfd.Dispose(); return; }
 
             try
             {
@@ -1064,6 +1064,10 @@ namespace SelvaLia
             {
                 MessageBox.Show(this, "保存失败：" + ex.Message, "提示",
                     MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+            finally
+            {
+                sfd.Dispose();
             }
         }
 
@@ -1364,6 +1368,7 @@ namespace SelvaLia
             _mUngroup.Enabled = has;
             _mProp.Enabled = has;
             _mSetup.Enabled = true;
+            _mBarSpace.Enabled = true;
             _mImg.Enabled = true;
             _mAllImg.Enabled = true;
             _mPaste.Enabled = (_clipboard.Count > 0);

@@ -152,9 +152,9 @@ namespace SelvaLia
             double left = (double)_udLeft.Value, right = (double)_udRight.Value;
             double top = (double)_udTop.Value, bottom = (double)_udBottom.Value;
             // Example: label 40, margins 2 and 2, gap 3 and 3 columns give 40 + 2 + 2 + 3 × 2 =
-            // 50. A result above the page box Maximum of 1000 makes the assignment throw.
-            _udPageW.Value = (decimal)(lw + left + right + gx * (cols - 1));
-            _udPageH.Value = (decimal)(lh + top + bottom + gy * (rows - 1));
+            // 50. A result above the page box Maximum of 1000 is held at 1000.
+            _udPageW.Value = Math.Min(_udPageW.Maximum, (decimal)(lw + left + right + gx * (cols - 1)));
+            _udPageH.Value = Math.Min(_udPageH.Maximum, (decimal)(lh + top + bottom + gy * (rows - 1)));
         }
 
         private void OpenFile()
@@ -335,9 +335,10 @@ namespace SelvaLia
                 string wText = pw.ToString("0.#") + " mm";
                 string hText = ph.ToString("0.#") + " mm";
                 SizeF ws = g.MeasureString(wText, f);
+                SizeF hs = g.MeasureString(hText, f);
                 g.DrawString(wText, f, bb, x0 + (pageW - ws.Width) / 2f, y0 - pad + 2);
-                StringFormat vf = new StringFormat(StringFormatFlags.DirectionVertical);
-                g.DrawString(hText, f, bb, x0 - pad + 3, y0 + (pageH - ws.Width) / 2f, vf);
+                using (StringFormat vf = new StringFormat(StringFormatFlags.DirectionVertical))
+                    g.DrawString(hText, f, bb, x0 - pad + 3, y0 + (pageH - hs.Width) / 2f, vf);
             }
 
             // 页面下方：标签与排列信息

@@ -299,7 +299,7 @@ namespace SelvaLia
                 }
             };
             lf.ActiveToolChanged += (s, e) => UpdateToolCheck();
-            lf.FormClosed += (s, e) => _newCounter = 1;
+            lf.FormClosed += (s, e) => { if (Array.TrueForAll(MdiChildren, c => c == s)) _newCounter = 1; };   // 最后一个窗口关闭后才从 1 重新编号
 
             // 新建的子窗口（默认 96×150mm 等）不适配现有窗口时，自动放大以撑满工作区
             if (lf.SecurityDenied)

@@ -347,18 +347,18 @@ namespace SelvaLia
             }
         }
         /// <summary>
-        /// The output canvas keeps the source width and height. The rotation turns around the
-        /// centre (translate, rotate, translate back), and any area the rotated image does not
-        /// cover stays white.
+        /// For 90 and 270 the output canvas swaps the source width and height; otherwise it keeps
+        /// them. The rotation turns around the centre (to the canvas centre, rotate, back by the
+        /// source centre), and any area the rotated image does not cover stays white.
         /// </summary>
         private static Bitmap RotateImage(Bitmap src, float angle)
         {
-            var dst = new Bitmap(src.Width, src.Height);
+            var dst = angle % 180 == 0 ? new Bitmap(src.Width, src.Height) : new Bitmap(src.Height, src.Width);
             using (Graphics g = Graphics.FromImage(dst))
             {
                 g.Clear(Color.White);
                 g.SmoothingMode = SmoothingMode.AntiAlias;
-                g.TranslateTransform(src.Width / 2f, src.Height / 2f);
+                g.TranslateTransform(dst.Width / 2f, dst.Height / 2f);
                 g.RotateTransform(angle);
                 g.TranslateTransform(-src.Width / 2f, -src.Height / 2f);
                 g.DrawImage(src, 0, 0);

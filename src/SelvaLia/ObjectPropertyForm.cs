@@ -130,8 +130,8 @@ namespace SelvaLia
         }
 
         /// <summary>
-        /// Returns at most the first 30 installed families. A name that throws is skipped rather
-        /// than aborting the list.
+        /// Returns every installed family. A name that throws is skipped rather than aborting the
+        /// list.
         /// </summary>
         private string[] GetFontNames()
         {
@@ -139,7 +139,6 @@ namespace SelvaLia
             foreach (var f in FontFamily.Families)
             {
                 try { list.Add(f.Name); } catch { }
-                if (list.Count >= 30) break;
             }
             return list.ToArray();
         }
@@ -162,8 +161,8 @@ namespace SelvaLia
             switch (_obj.ObjectType)
             {
                 case ObjectType.Text:
-                    // Fonts are listed once. A stored FontName outside the first 30 families
-                    // cannot be selected, so SaveValues then falls back to 宋体.
+                    // Fonts are listed once. A stored FontName that is not installed cannot be
+                    // selected, so SaveValues then falls back to 宋体.
                     if (_cboFontName.Items.Count == 0)
                     {
                         try { foreach (var n in GetFontNames()) _cboFontName.Items.Add(n); } catch { }
@@ -198,7 +197,9 @@ namespace SelvaLia
                     _cbo2DType.SelectedIndex = (int)_obj.Barcode2DType;
                     _txtQrData.Text = _obj.BarcodeData;
                     _cboECLevel.SelectedIndex = _obj.ErrorCorrectionLevel;
-                    _cboQrVersion.SelectedIndex = _obj.QrVersion <= 0 ? 0 : (_obj.QrVersion <= 15 ? _obj.QrVersion + 1 : 16);
+                    // The list holds 自动, 1-10, 15, 20, 25, 30 and 40. A version not listed selects the
+                    // next larger one, so the data still fits.
+                    _cboQrVersion.SelectedIndex = _obj.QrVersion <= 0 ? 0 : (_obj.QrVersion <= 10 ? _obj.QrVersion : Math.Min(15, (_obj.QrVersion + 4) / 5 + 8));
                     break;
                 case ObjectType.Line:
                 case ObjectType.Slash:
@@ -280,8 +281,9 @@ namespace SelvaLia
                     _obj.ErrorCorrectionLevel = _cboECLevel.SelectedIndex;
                     int v = _cboQrVersion.SelectedIndex;
                     if (v <= 0) _obj.QrVersion = 0;
-                    else if (v <= 15) _obj.QrVersion = v - 1;
-                    else if (v == 16) _obj.QrVersion = 40;
+                    else if (v <= 10) _obj.QrVersion = v;
+                    else if (v <= 14) _obj.QrVersion = (v - 8) * 5;
+                    else if (v == 15) _obj.QrVersion = 40;
                     else _obj.QrVersion = 0;
                     break;
                 case ObjectType.Line:
@@ -297,6 +299,7 @@ namespace SelvaLia
                     break;
                 case ObjectType.Image:
                     _obj.Stretch = _chkStretch.Checked;
+                    _obj.ImageFilePath = _txtImagePath.Text;
                     // The path is read again only when no bytes are held. Bytes loaded earlier are
                     // kept even if the file has since changed, and a failed read leaves the image
                     // empty.
@@ -365,9 +368,10 @@ namespace SelvaLia
             var list = new System.Collections.Generic.List<string>();
             foreach (var line in raw)
             {
-                // Blank lines are dropped, so the rows below move up. For example, "a|b\n\nc" with
-                // 2 rows and 2 columns gives a, b, c, "".
-                if (string.IsNullOrEmpty(line)) continue;
+                // With two or more columns, blank lines are dropped, so the rows below move up. For
+                // example, "a|b\n\nc" with 2 rows and 2 columns gives a, b, c, "". With one column a
+                // blank line is an empty cell.
+                if (string.IsNullOrEmpty(line) && cols > 1) continue;
                 var parts = line.Split(new[] { '|' });
                 // Each line yields exactly cols entries: extra parts are discarded and short lines
                 // are padded with empty strings.

@@ -137,6 +137,76 @@ namespace SelvaLia.Tests
         }
 
         [Fact]
+        public void TableAndImageProperties_OkKeepsAnEmptyCell_Rotate90TurnsTheCanvas()
+        {
+            byte[] png;
+            using (var bmp = new Bitmap(120, 40))
+            using (var ms = new MemoryStream())
+            {
+                using (Graphics g = Graphics.FromImage(bmp)) g.Clear(Color.Red);
+                bmp.Save(ms, ImageFormat.Png);
+                png = ms.ToArray();
+            }
+            var table = new LabelObject { ObjectType = ObjectType.Table, Width = 20, Height = 15, TableRows = 3, TableCols = 1, TableCellTexts = new[] { "a", "", "c" } };
+            var image = new LabelObject { ObjectType = ObjectType.Image, X = 30, Width = 30, Height = 10, ImageData = png };
+            var doc = new LabelDocument();
+            doc.Objects.Add(table);
+            doc.Objects.Add(image);
+            using (var form = new LabelForm(doc))
+            {
+                form.Show();
+                Ui.OnDialog<ObjectPropertyForm>(f => Ui.Call(f, "_btnOk_Click", f, EventArgs.Empty), DialogResult.OK);
+                Assert.True(form.OpenPropertyFor(table, false));
+                Ui.OnDialog<ImagePropertyForm>(f =>
+                {
+                    Ui.Field<ComboBox>(f, "_cboResize").SelectedIndex = 7;   // 旋转90°
+                    Ui.Call(f, "_btnApply_Click", f, EventArgs.Empty);
+                    Ui.Call(f, "_btnOk_Click", f, EventArgs.Empty);
+                }, DialogResult.OK);
+                Assert.True(form.OpenPropertyFor(image, false));
+            }
+            Assert.Equal(new[] { "a", "", "c" }, table.TableCellTexts);
+            using (var ms = new MemoryStream(image.ImageData))
+            using (var bmp = new Bitmap(ms))
+            {
+                Assert.Equal(new Size(40, 120), bmp.Size);
+                Assert.Equal(Color.Red.ToArgb(), bmp.GetPixel(20, 110).ToArgb());
+            }
+        }
+
+        [Fact]
+        public void ObjectPropertyForm_QrVersionFontAndClearedImageSurviveOk()
+        {
+            // 程序只为表格打开此窗体；其余类型的页直接打开，像用户一样按确定
+            foreach (int v in new[] { 1, 15, 40 })
+            {
+                var qr = new LabelObject { ObjectType = ObjectType.QrCode, QrVersion = v };
+                using (var f = new ObjectPropertyForm(qr))
+                {
+                    Assert.Equal(v.ToString(), Ui.Field<ComboBox>(f, "_cboQrVersion").SelectedItem);
+                    Ui.Call(f, "_btnOk_Click", f, EventArgs.Empty);
+                }
+                Assert.Equal(v, qr.QrVersion);
+            }
+            string font = FontFamily.Families[FontFamily.Families.Length - 1].Name;   // 不在前 30 个字体中
+            var text = new LabelObject { ObjectType = ObjectType.Text, FontName = font };
+            using (var f = new ObjectPropertyForm(text)) Ui.Call(f, "_btnOk_Click", f, EventArgs.Empty);
+            Assert.Equal(font, text.FontName);
+
+            string png = Path.GetTempFileName();
+            using (var bmp = new Bitmap(4, 4)) bmp.Save(png, ImageFormat.Png);
+            var image = new LabelObject { ObjectType = ObjectType.Image, ImageFilePath = png, ImageData = File.ReadAllBytes(png) };
+            using (var f = new ObjectPropertyForm(image))
+            {
+                Ui.Call(f, "_btnClearImage_Click", f, EventArgs.Empty);
+                Ui.Call(f, "_btnOk_Click", f, EventArgs.Empty);
+            }
+            using (var f = new ObjectPropertyForm(image)) Ui.Call(f, "_btnOk_Click", f, EventArgs.Empty);
+            Assert.Null(image.ImageData);
+            File.Delete(png);
+        }
+
+        [Fact]
         public void WindowKeysCutCopyPasteSelectAllUndoRedo_DeleteAndZoom()
         {
             var doc = new LabelDocument();

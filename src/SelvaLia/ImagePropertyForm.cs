@@ -176,7 +176,7 @@ namespace SelvaLia
             }
             // The image is copied into a new Bitmap so the result no longer depends on the
             // MemoryStream, which GDI+ would otherwise need to keep open.
-            using (var ms = new MemoryStream(bytes)) return new Bitmap(Image.FromStream(ms));
+            using (var ms = new MemoryStream(bytes)) using (var img = Image.FromStream(ms)) return new Bitmap(img);
         }
 
         // 新图入库：记原始字节，刷新预览
@@ -290,17 +290,19 @@ namespace SelvaLia
         // ---------------- 图像处理流程 ----------------
         private void ApplyProcessing()
         {
-            var src = _currentImage;
-            if (src == null)
-            {
-                // With no preview image, processing starts from the element's stored bytes. If
-                // there are none, there is nothing to do.
-                if (_obj.ImageData != null) src = LoadImage(_obj.ImageData);
-                else return;
-            }
             try
             {
+                var src = _currentImage;
+                if (src == null)
+                {
+                    // With no preview image, processing starts from the element's stored bytes. If
+                    // there are none, there is nothing to do; bytes that do not decode are reported
+                    // below.
+                    if (_obj.ImageData != null) src = LoadImage(_obj.ImageData);
+                    else return;
+                }
                 var outb = ProcessImage(src, _cboResize.SelectedIndex, _cboProcess.SelectedIndex, _tbThreshold.Value);
+                if (_currentImage != null) _currentImage.Dispose();
                 _currentImage = outb;
                 // Clearing the raw bytes is required: ApplyTo prefers raw bytes, so keeping them
                 // would silently drop the processed pixels and save the unprocessed original

@@ -176,7 +176,7 @@ namespace SelvaLia
             }
             // The image is copied into a new Bitmap so the result no longer depends on the
             // MemoryStream, which GDI+ would otherwise need to keep open.
-            using (var ms = new MemoryStream(bytes)) return new Bitmap(Image.FromStream(ms));
+            using (var ms = new MemoryStream(bytes)) using (var img = Image.FromStream(ms)) return new Bitmap(img);
         }
 
         // 新图入库：记原始字节，刷新预览
@@ -290,17 +290,19 @@ namespace SelvaLia
         // ---------------- 图像处理流程 ----------------
         private void ApplyProcessing()
         {
-            var src = _currentImage;
-            if (src == null)
-            {
-                // With no preview image, processing starts from the element's stored bytes. If
-                // there are none, there is nothing to do.
-                if (_obj.ImageData != null) src = LoadImage(_obj.ImageData);
-                else return;
-            }
             try
             {
+                var src = _currentImage;
+                if (src == null)
+                {
+                    // With no preview image, processing starts from the element's stored bytes. If
+                    // there are none, there is nothing to do; bytes that do not decode are reported
+                    // below.
+                    if (_obj.ImageData != null) src = LoadImage(_obj.ImageData);
+                    else return;
+                }
                 var outb = ProcessImage(src, _cboResize.SelectedIndex, _cboProcess.SelectedIndex, _tbThreshold.Value);
+                if (_currentImage != null) _currentImage.Dispose();
                 _currentImage = outb;
                 // Clearing the raw bytes is required: ApplyTo prefers raw bytes, so keeping them
                 // would silently drop the processed pixels and save the unprocessed original
@@ -347,18 +349,18 @@ namespace SelvaLia
             }
         }
         /// <summary>
-        /// The output canvas keeps the source width and height. The rotation turns around the
-        /// centre (translate, rotate, translate back), and any area the rotated image does not
-        /// cover stays white.
+        /// For 90 and 270 the output canvas swaps the source width and height; otherwise it keeps
+        /// them. The rotation turns around the centre (to the canvas centre, rotate, back by the
+        /// source centre), and any area the rotated image does not cover stays white.
         /// </summary>
         private static Bitmap RotateImage(Bitmap src, float angle)
         {
-            var dst = new Bitmap(src.Width, src.Height);
+            var dst = angle % 180 == 0 ? new Bitmap(src.Width, src.Height) : new Bitmap(src.Height, src.Width);
             using (Graphics g = Graphics.FromImage(dst))
             {
                 g.Clear(Color.White);
                 g.SmoothingMode = SmoothingMode.AntiAlias;
-                g.TranslateTransform(src.Width / 2f, src.Height / 2f);
+                g.TranslateTransform(dst.Width / 2f, dst.Height / 2f);
                 g.RotateTransform(angle);
                 g.TranslateTransform(-src.Width / 2f, -src.Height / 2f);
                 g.DrawImage(src, 0, 0);

@@ -317,8 +317,8 @@ namespace SelvaLia
         }
 
         /// <summary>
-        /// This handler is wired to both TextChanged and SelectedIndexChanged, so picking from the
-        /// list can run it twice with the same text.
+        /// This handler is wired to SelectedIndexChanged; a typed name comes through
+        /// _cboShared_Validated once the box is left, never halfway through typing.
         /// </summary>
         private void _cboShared_TextChanged(object sender, EventArgs e)
         {
@@ -335,12 +335,15 @@ namespace SelvaLia
                 LabelDataItem src = FindSharedSource(di);
                 if (src != null)
                 {
-                    CopySharedFields(di, src);
                     string t = src.Text ?? "";
-                    // CopySharedFields has already copied the options even when this is false. The
-                    // grid, text box and option controls are refreshed only when the text or type
-                    // actually changed.
-                    if (t != di.Text || di.Type != src.Type)
+                    // Compared before CopySharedFields, which copies the options either way. The
+                    // grid, text box and option controls are refreshed only when the text, type or
+                    // options actually change.
+                    bool same = t == di.Text && di.Type == src.Type && di.SerialType == src.SerialType && di.SerialStep == src.SerialStep
+                        && di.SerialChars == src.SerialChars && di.FixedLength == src.FixedLength && di.DateTimeType == src.DateTimeType
+                        && di.DateTimeFormat == src.DateTimeFormat && di.DateTimeOffset == src.DateTimeOffset && di.DatabaseField == src.DatabaseField;
+                    CopySharedFields(di, src);
+                    if (!same)
                     {
                         di.Text = t;
                         if (_gridData.CurrentRow != null)
@@ -354,6 +357,9 @@ namespace SelvaLia
                         try
                         {
                             _txtSubContent.Text = t;
+                            // The source combo's change handler would save the panels' old options
+                            // over the copied ones; LoadOptionsFromSelected lowers this guard again.
+                            _loadingOptions = true;
                             _cboSource.SelectedIndex = Math.Min(3, Math.Max(0, di.Type));
                             LoadOptionsFromSelected();
                         }
@@ -364,6 +370,13 @@ namespace SelvaLia
                     }
                 }
             }
+        }
+
+        /// <summary>键入的共享名称在离开输入框时才生效，名称未变则不再同步。</summary>
+        private void _cboShared_Validated(object sender, EventArgs e)
+        {
+            LabelDataItem di = CurrentGridItem();
+            if (di != null && di.SharedName != _cboShared.Text) _cboShared_TextChanged(sender, e);
         }
 
         // 在列表与当前文档其他对象的数据项中查找同共享名的条目（作为共享源）
@@ -382,7 +395,7 @@ namespace SelvaLia
             {
                 foreach (LabelObject ob in _doc.Objects)
                 {
-                    if (ob == null || ob.DataItems == null) continue;
+                    if (ob == null || ob.DataItems == null ) continue;
                     foreach (LabelDataItem o in ob.DataItems)
                     {
                         if (o != null && !ReferenceEquals(o, cur) && o.SharedName == cur.SharedName) return o;
@@ -1204,7 +1217,7 @@ namespace SelvaLia
             this._cboShared.Name = "_cboShared";
             this._cboShared.Size = new System.Drawing.Size(440, 20);
             this._cboShared.TabIndex = 8;
-            this._cboShared.TextChanged += new System.EventHandler(this._cboShared_TextChanged);
+            this._cboShared.Validated += new System.EventHandler(this._cboShared_Validated);
             this._cboShared.SelectedIndexChanged += new System.EventHandler(this._cboShared_TextChanged);
             // 
             // _txtDataAll

@@ -343,7 +343,7 @@ namespace SelvaLia
             dst.Type = src.Type;
             dst.SerialType = src.SerialType; dst.SerialStep = src.SerialStep; dst.SerialChars = src.SerialChars;
             dst.FixedLength = src.FixedLength;
-            dst.DateTimeType = src.DateTimeType; dst.DateTimeOffset = src.DateTimeOffset;
+            dst.DateTimeType = src.DateTimeType; dst.DateTimeFormat = src.DateTimeFormat; dst.DateTimeOffset = src.DateTimeOffset;
             dst.DatabaseField = src.DatabaseField;
         }
 
@@ -394,9 +394,10 @@ namespace SelvaLia
         }
 
         /// <summary>
-        /// This handler is wired to both SelectedIndexChanged and TextChanged, so picking from the
-        /// list can run it twice. A row that takes a name already in use adopts that item's options
-        /// and text; the other items are not changed to match it.
+        /// This handler is wired to SelectedIndexChanged; a typed name comes through
+        /// _cboShared_Validated once the box is left, never halfway through typing. A row that
+        /// takes a name already in use adopts that item's options and text; the other items are
+        /// not changed to match it.
         /// </summary>
         private void _cboShared_TextChanged(object sender, EventArgs e)
         {
@@ -409,9 +410,14 @@ namespace SelvaLia
                 var src = FindSharedSource(di);
                 if (src != null)
                 {
-                    CopySharedFields(di, src);
                     string v = src.Text ?? "";
-                    if (v != di.Text || di.Type != src.Type)
+                    // Compared before the copy, so a row with the same text but another type or other
+                    // options still has its type cell and panels refreshed.
+                    bool same = v == di.Text && di.Type == src.Type && di.SerialType == src.SerialType && di.SerialStep == src.SerialStep
+                        && di.SerialChars == src.SerialChars && di.FixedLength == src.FixedLength && di.DateTimeType == src.DateTimeType
+                        && di.DateTimeFormat == src.DateTimeFormat && di.DateTimeOffset == src.DateTimeOffset && di.DatabaseField == src.DatabaseField;
+                    CopySharedFields(di, src);
+                    if (!same)
                     {
                         di.Text = v;
                         if (_gridData.CurrentRow != null)
@@ -426,6 +432,9 @@ namespace SelvaLia
                         try
                         {
                             _txtSubContent.Text = v;
+                            // The source combo's change handler would save the panels' old options
+                            // over the copied ones; LoadOptionsFromSelected lowers this guard again.
+                            _loadingOptions = true;
                             _cboSource.SelectedIndex = Math.Min(3, Math.Max(0, di.Type));
                             LoadOptionsFromSelected();
                         }
@@ -435,6 +444,13 @@ namespace SelvaLia
                     }
                 }
             }
+        }
+
+        /// <summary>键入的共享名称在离开输入框时才生效，名称未变则不再同步。</summary>
+        private void _cboShared_Validated(object sender, EventArgs e)
+        {
+            var di = CurrentGridItem();
+            if (di != null && di.SharedName != _cboShared.Text) _cboShared_TextChanged(sender, e);
         }
 
         /// <summary>
@@ -453,7 +469,7 @@ namespace SelvaLia
             {
                 foreach (var obj in _doc.Objects)
                 {
-                    if (obj == null || obj.DataItems == null) continue;
+                    if (obj == null || obj.DataItems == null ) continue;
                     foreach (var o in obj.DataItems)
                     {
                         if (o != null && !ReferenceEquals(o, cur) && o.SharedName == cur.SharedName)
@@ -485,7 +501,7 @@ namespace SelvaLia
                         if (di != null && !string.IsNullOrEmpty(di.SharedName)) set.Add(di.SharedName);
                 }
             // Clearing the items can change the combo text, so the typed text is saved first and
-            // put back afterwards. Putting it back raises TextChanged, which runs
+            // put back afterwards. Putting back a listed name selects it, which runs
             // _cboShared_TextChanged for the current row.
             _cboShared.Items.Clear();
             foreach (var s in set) _cboShared.Items.Add(s);
@@ -963,7 +979,7 @@ namespace SelvaLia
             _cboShared.Location = new Point(130, 226); _cboShared.Name = "_cboShared"; _cboShared.Size = new Size(440, 20);
             _cboShared.TabIndex = 46;
             _cboShared.SelectedIndexChanged += _cboShared_TextChanged;
-            _cboShared.TextChanged += _cboShared_TextChanged;
+            _cboShared.Validated += _cboShared_Validated;
 
             lblSource.Location = new Point(30, 5); lblSource.Name = "lblSource"; lblSource.Size = new Size(100, 20);
             lblSource.TabIndex = 2; lblSource.Text = "数据源："; lblSource.TextAlign = ContentAlignment.MiddleRight;

@@ -321,6 +321,41 @@ namespace SelvaLia.Tests
         }
 
         [Fact]
+        public void DataTab_SharedNameBringsTheSourcesTypeAndOptions_NotAPrefixTypedOnTheWay()
+        {
+            foreach (string srcText in new[] { "001", "X" })   // 内容不同；内容相同而类型、选项不同
+            {
+                var doc = new LabelDocument();
+                doc.Objects.Add(new LabelObject { DataItems = new List<LabelDataItem> { new LabelDataItem { Type = 1, SharedName = "S", SerialStep = 5, Text = srcText } } });
+                LabelObject text = new LabelObject { ObjectType = ObjectType.Text }, bar = new LabelObject { ObjectType = ObjectType.Barcode1D };
+                foreach (LabelObject o in new[] { text, bar })
+                    o.DataItems = new List<LabelDataItem> { new LabelDataItem { Text = "X" }, new LabelDataItem { Text = "Y" }, new LabelDataItem { Text = "Z" } };
+                foreach (Form f in new Form[] { new TextPropertyForm(text, doc), new BarcodePropertyForm(bar, false, doc) })
+                    using (f)
+                    {
+                        f.Show();
+                        ComboBox shared = Ui.Field<ComboBox>(f, "_cboShared");
+                        DataGridView grid = Ui.Field<DataGridView>(f, "_gridData");
+                        shared.SelectedIndex = shared.Items.IndexOf("S");      // 第 1 行从下拉选 S，再勾固定长度
+                        Ui.Field<CheckBox>(f, "_chkFixedLen").Checked = true;
+                        foreach (int row in new[] { 1, 2 })                    // 第 2 行键入 T；第 3 行键入 TN，途经 T
+                        {
+                            grid.CurrentCell = grid.Rows[row].Cells[1];
+                            foreach (string typed in row == 1 ? new[] { "T" } : new[] { "T", "TN" }) shared.Text = typed;
+                            Ui.Call(shared, "OnValidated", EventArgs.Empty);
+                        }
+                        Ui.Call(f, "_btnOk_Click", f, EventArgs.Empty);
+                    }
+                foreach (LabelObject o in new[] { text, bar })
+                {
+                    LabelDataItem a = o.DataItems[0], c = o.DataItems[2];
+                    Assert.Equal(new object[] { 1, 5, true, srcText }, new object[] { a.Type, a.SerialStep, a.FixedLength, a.Text });
+                    Assert.Equal(new[] { "Z", "TN" }, new[] { c.Text, c.SharedName });
+                }
+            }
+        }
+
+        [Fact]
         public void UndoPastDepthLimitKeepsTheNewestSteps()
         {
             var doc = new LabelDocument();

@@ -383,9 +383,9 @@ namespace SelvaLia
         private LabelDataItem FindSharedSource(LabelDataItem cur)
         {
             // Rows are searched before the document, and the first match becomes the source. Rows
-            // hold the same LabelDataItem instances as _obj.DataItems, so the document scan can
-            // reach them too. ReferenceEquals keeps cur from being its own source. Returns null
-            // for a name used nowhere else.
+            // hold copies of _obj.DataItems, so the document scan skips _obj itself.
+            // ReferenceEquals keeps cur from being its own source. Returns null for a name used
+            // nowhere else.
             foreach (DataGridViewRow row in _gridData.Rows)
             {
                 LabelDataItem o = row.Tag as LabelDataItem;
@@ -395,7 +395,7 @@ namespace SelvaLia
             {
                 foreach (LabelObject ob in _doc.Objects)
                 {
-                    if (ob == null || ob.DataItems == null ) continue;
+                    if (ob == null || ob.DataItems == null || ReferenceEquals(ob, _obj)) continue;
                     foreach (LabelDataItem o in ob.DataItems)
                     {
                         if (o != null && !ReferenceEquals(o, cur) && o.SharedName == cur.SharedName) return o;
@@ -682,7 +682,8 @@ namespace SelvaLia
                     int idx = _gridData.Rows.Add();
                     _gridData.Rows[idx].Cells[0].Value = TypeName(di.Type);
                     _gridData.Rows[idx].Cells[1].Value = di.Text ?? "";
-                    _gridData.Rows[idx].Tag = di;
+                    // A copy, so edits reach the object only through ApplyTo on OK.
+                    _gridData.Rows[idx].Tag = di.Clone();
                 }
             }
             // When the object has no items but has BarcodeData, that text becomes a single

@@ -456,6 +456,7 @@ namespace SelvaLia
         /// <summary>
         /// Other rows in the grid are searched before the other objects in the document, and the
         /// first item with the same name wins. Returns null when no other item carries that name.
+        /// The edited object itself is skipped there: its items are the rows, held as copies.
         /// </summary>
         private LabelDataItem FindSharedSource(LabelDataItem cur)
         {
@@ -469,7 +470,7 @@ namespace SelvaLia
             {
                 foreach (var obj in _doc.Objects)
                 {
-                    if (obj == null || obj.DataItems == null ) continue;
+                    if (obj == null || obj.DataItems == null || ReferenceEquals(obj, _obj)) continue;
                     foreach (var o in obj.DataItems)
                     {
                         if (o != null && !ReferenceEquals(o, cur) && o.SharedName == cur.SharedName)
@@ -630,7 +631,8 @@ namespace SelvaLia
                     int idx = _gridData.Rows.Add();
                     _gridData.Rows[idx].Cells[0].Value = TypeName(di.Type);
                     _gridData.Rows[idx].Cells[1].Value = di.Text ?? "";
-                    _gridData.Rows[idx].Tag = di;
+                    // A copy, so edits reach the object only through ApplyTo on OK.
+                    _gridData.Rows[idx].Tag = di.Clone();
                 }
             }
             if (_gridData.Rows.Count == 0)
@@ -641,8 +643,8 @@ namespace SelvaLia
                 _gridData.Rows[idx].Cells[1].Value = di0.Text;
                 _gridData.Rows[idx].Tag = di0;
                 // The default row is written back to _obj at once, so it stays on the object even
-                // if the dialog is cancelled.
-                _obj.DataItems = new List<LabelDataItem> { di0 };
+                // if the dialog is cancelled (as a copy, so edits to the row do not).
+                _obj.DataItems = new List<LabelDataItem> { di0.Clone() };
             }
 
             // 序列/日期时间/数据库选项：日期/时间格式 + 偏移，数据库字段可编辑
@@ -673,6 +675,8 @@ namespace SelvaLia
 
             RefreshDataAll();
 
+            // A stored font that is not installed is listed too, so the list can show it and OK keeps it.
+            if (!_cboFont.Items.Contains(_obj.FontName ?? "黑体")) _cboFont.Items.Add(_obj.FontName ?? "黑体");
             _cboFont.Text = _obj.FontName ?? "黑体";
             // Clamped to 4..300 to match the control's limits.
             _udFontSize.Value = (decimal)Math.Min(300, Math.Max(4, _obj.FontSize));

@@ -356,6 +356,25 @@ namespace SelvaLia.Tests
         }
 
         [Fact]
+        public void DataTab_CancelLeavesTheObjectsRows_AnUninstalledFontIsKeptOnOk()
+        {
+            LabelObject text = new LabelObject { ObjectType = ObjectType.Text, FontName = "NoSuchFont" }, bar = new LabelObject { ObjectType = ObjectType.Barcode1D };
+            foreach (LabelObject o in new[] { text, bar }) o.DataItems = new List<LabelDataItem> { new LabelDataItem { Text = "A" } };
+            foreach (Form f in new Form[] { new TextPropertyForm(text, null), new BarcodePropertyForm(bar, false, null) })
+                using (f)
+                {
+                    f.Show();
+                    Ui.Field<TextBox>(f, "_txtSubContent").Text = "B";
+                    Ui.Field<ComboBox>(f, "_cboSource").SelectedIndex = 1;
+                }   // 取消：关闭而不应用
+            foreach (LabelObject o in new[] { text, bar })
+                Assert.Equal(new object[] { "A", 0 }, new object[] { o.DataItems[0].Text, o.DataItems[0].Type });
+            using (var f = new TextPropertyForm(text, null))
+                Ui.Call(f, "_btnOk_Click", f, EventArgs.Empty);
+            Assert.Equal("NoSuchFont", text.FontName);
+        }
+
+        [Fact]
         public void UndoPastDepthLimitKeepsTheNewestSteps()
         {
             var doc = new LabelDocument();

@@ -195,11 +195,13 @@ namespace SelvaLia
         private void _udScale_ValueChanged(object sender, EventArgs e) { RefreshPreview(); }
         private void _btnColor_Click(object sender, EventArgs e)
         {
-            ColorDialog d = new ColorDialog();
-            d.Color = Color.FromArgb(_colorArgb);
-            // Only the stored ARGB value changes. ApplyTo writes it to the object, and the preview
-            // is not redrawn.
-            if (d.ShowDialog(this) == DialogResult.OK) _colorArgb = d.Color.ToArgb();
+            using (ColorDialog d = new ColorDialog())
+            {
+                d.Color = Color.FromArgb(_colorArgb);
+                // Only the stored ARGB value changes. ApplyTo writes it to the object, and the
+                // preview is not redrawn.
+                if (d.ShowDialog(this) == DialogResult.OK) _colorArgb = d.Color.ToArgb();
+            }
         }
         /// <summary>
         /// btnOk carries DialogResult.OK, so the form closes after this writes the values into
@@ -764,6 +766,7 @@ namespace SelvaLia
         private void RefreshPreview()
         {
             if (_picPreview == null) return;
+            Image old = _picPreview.Image;
             try
             {
                 string content;
@@ -831,6 +834,8 @@ namespace SelvaLia
                 }
                 _picPreview.Image = bmp;
             }
+            // The replaced preview is released once the new one is shown.
+            if (old != null && old != _picPreview.Image) old.Dispose();
         }
 
         private void SetUD(NumericUpDown n, decimal v)

@@ -343,7 +343,7 @@ namespace SelvaLia
             dst.Type = src.Type;
             dst.SerialType = src.SerialType; dst.SerialStep = src.SerialStep; dst.SerialChars = src.SerialChars;
             dst.FixedLength = src.FixedLength;
-            dst.DateTimeType = src.DateTimeType; dst.DateTimeOffset = src.DateTimeOffset;
+            dst.DateTimeType = src.DateTimeType; dst.DateTimeFormat = src.DateTimeFormat; dst.DateTimeOffset = src.DateTimeOffset;
             dst.DatabaseField = src.DatabaseField;
         }
 
@@ -394,9 +394,10 @@ namespace SelvaLia
         }
 
         /// <summary>
-        /// This handler is wired to both SelectedIndexChanged and TextChanged, so picking from the
-        /// list can run it twice. A row that takes a name already in use adopts that item's options
-        /// and text; the other items are not changed to match it.
+        /// This handler is wired to SelectedIndexChanged; a typed name comes through
+        /// _cboShared_Validated once the box is left, never halfway through typing. A row that
+        /// takes a name already in use adopts that item's options and text; the other items are
+        /// not changed to match it.
         /// </summary>
         private void _cboShared_TextChanged(object sender, EventArgs e)
         {
@@ -409,9 +410,14 @@ namespace SelvaLia
                 var src = FindSharedSource(di);
                 if (src != null)
                 {
-                    CopySharedFields(di, src);
                     string v = src.Text ?? "";
-                    if (v != di.Text || di.Type != src.Type)
+                    // Compared before the copy, so a row with the same text but another type or other
+                    // options still has its type cell and panels refreshed.
+                    bool same = v == di.Text && di.Type == src.Type && di.SerialType == src.SerialType && di.SerialStep == src.SerialStep
+                        && di.SerialChars == src.SerialChars && di.FixedLength == src.FixedLength && di.DateTimeType == src.DateTimeType
+                        && di.DateTimeFormat == src.DateTimeFormat && di.DateTimeOffset == src.DateTimeOffset && di.DatabaseField == src.DatabaseField;
+                    CopySharedFields(di, src);
+                    if (!same)
                     {
                         di.Text = v;
                         if (_gridData.CurrentRow != null)
@@ -426,6 +432,9 @@ namespace SelvaLia
                         try
                         {
                             _txtSubContent.Text = v;
+                            // The source combo's change handler would save the panels' old options
+                            // over the copied ones; LoadOptionsFromSelected lowers this guard again.
+                            _loadingOptions = true;
                             _cboSource.SelectedIndex = Math.Min(3, Math.Max(0, di.Type));
                             LoadOptionsFromSelected();
                         }
@@ -437,9 +446,17 @@ namespace SelvaLia
             }
         }
 
+        /// <summary>键入的共享名称在离开输入框时才生效，名称未变则不再同步。</summary>
+        private void _cboShared_Validated(object sender, EventArgs e)
+        {
+            var di = CurrentGridItem();
+            if (di != null && di.SharedName != _cboShared.Text) _cboShared_TextChanged(sender, e);
+        }
+
         /// <summary>
         /// Other rows in the grid are searched before the other objects in the document, and the
         /// first item with the same name wins. Returns null when no other item carries that name.
+        /// The edited object itself is skipped there: its items are the rows, held as copies.
         /// </summary>
         private LabelDataItem FindSharedSource(LabelDataItem cur)
         {
@@ -453,7 +470,7 @@ namespace SelvaLia
             {
                 foreach (var obj in _doc.Objects)
                 {
-                    if (obj == null || obj.DataItems == null) continue;
+                    if (obj == null || obj.DataItems == null || ReferenceEquals(obj, _obj)) continue;
                     foreach (var o in obj.DataItems)
                     {
                         if (o != null && !ReferenceEquals(o, cur) && o.SharedName == cur.SharedName)
@@ -485,7 +502,7 @@ namespace SelvaLia
                         if (di != null && !string.IsNullOrEmpty(di.SharedName)) set.Add(di.SharedName);
                 }
             // Clearing the items can change the combo text, so the typed text is saved first and
-            // put back afterwards. Putting it back raises TextChanged, which runs
+            // put back afterwards. Putting back a listed name selects it, which runs
             // _cboShared_TextChanged for the current row.
             _cboShared.Items.Clear();
             foreach (var s in set) _cboShared.Items.Add(s);
@@ -614,7 +631,8 @@ namespace SelvaLia
                     int idx = _gridData.Rows.Add();
                     _gridData.Rows[idx].Cells[0].Value = TypeName(di.Type);
                     _gridData.Rows[idx].Cells[1].Value = di.Text ?? "";
-                    _gridData.Rows[idx].Tag = di;
+                    // A copy, so edits reach the object only through ApplyTo on OK.
+                    _gridData.Rows[idx].Tag = di.Clone();
                 }
             }
             if (_gridData.Rows.Count == 0)
@@ -625,8 +643,8 @@ namespace SelvaLia
                 _gridData.Rows[idx].Cells[1].Value = di0.Text;
                 _gridData.Rows[idx].Tag = di0;
                 // The default row is written back to _obj at once, so it stays on the object even
-                // if the dialog is cancelled.
-                _obj.DataItems = new List<LabelDataItem> { di0 };
+                // if the dialog is cancelled (as a copy, so edits to the row do not).
+                _obj.DataItems = new List<LabelDataItem> { di0.Clone() };
             }
 
             // 序列/日期时间/数据库选项：日期/时间格式 + 偏移，数据库字段可编辑
@@ -657,6 +675,8 @@ namespace SelvaLia
 
             RefreshDataAll();
 
+            // A stored font that is not installed is listed too, so the list can show it and OK keeps it.
+            if (!_cboFont.Items.Contains(_obj.FontName ?? "黑体")) _cboFont.Items.Add(_obj.FontName ?? "黑体");
             _cboFont.Text = _obj.FontName ?? "黑体";
             // Clamped to 4..300 to match the control's limits.
             _udFontSize.Value = (decimal)Math.Min(300, Math.Max(4, _obj.FontSize));
@@ -963,7 +983,7 @@ namespace SelvaLia
             _cboShared.Location = new Point(130, 226); _cboShared.Name = "_cboShared"; _cboShared.Size = new Size(440, 20);
             _cboShared.TabIndex = 46;
             _cboShared.SelectedIndexChanged += _cboShared_TextChanged;
-            _cboShared.TextChanged += _cboShared_TextChanged;
+            _cboShared.Validated += _cboShared_Validated;
 
             lblSource.Location = new Point(30, 5); lblSource.Name = "lblSource"; lblSource.Size = new Size(100, 20);
             lblSource.TabIndex = 2; lblSource.Text = "数据源："; lblSource.TextAlign = ContentAlignment.MiddleRight;

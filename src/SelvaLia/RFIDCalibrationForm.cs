@@ -55,6 +55,8 @@ namespace SelvaLia
         public RFIDCalibrationForm()
         {
             InitializeComponent();
+            // 调参指令默认选第一项（查询状态），未选时不会发出空指令
+            _cmbRQ.SelectedIndex = 0;
             // 校准结果列（与 _calTimer_Tick 每行的 6 项对应）；详细视图无列时不显示任何行
             foreach (string h in new[] { "档位", "功率", "步进", "次数", "成功率", "成功率(整)" }) _lvCal.Columns.Add(h, 90);
             this.Icon = AppIcons.Logo;
@@ -85,12 +87,14 @@ namespace SelvaLia
             string target = _txtTarget.Text.Trim();
             if (string.IsNullOrEmpty(target)) return "Error:未填写通信目标。";
             // Targets with a NET: prefix, or beginning 192., 10. or 172., go over the network.
-            // Anything else is passed on as a USB target.
+            // Anything else is passed on as a USB target: the command is written to the device,
+            // then the reply is read back.
             if (target.StartsWith("NET:") || target.StartsWith("192.") || target.StartsWith("10.") || target.StartsWith("172."))
             {
                 string host = target.StartsWith("NET:") ? target.Substring(4) : target;
                 return PrinterService.ReadDataFromPrinterByNet(host, cmd, 4000);
             }
+            if (!PrinterService.SendBytestoPrinterNoDriver(target, System.Text.Encoding.UTF8.GetBytes(cmd), false)) return "Error:指令发送失败。";
             return PrinterService.ReadDataFromPrinterNoDriver(target, 256, 4000);
         }
 
@@ -233,8 +237,11 @@ namespace SelvaLia
                     prev1 = p1; prev2 = p2;
                 }
             }
-            g.DrawString("AL 灵敏度曲线", new Font("微软雅黑", 9), Brushes.Lime, 6, 4);
-            g.DrawString("SL 距离曲线", new Font("微软雅黑", 9), Brushes.Orange, 6, 22);
+            using (Font font = new Font("微软雅黑", 9))
+            {
+                g.DrawString("AL 灵敏度曲线", font, Brushes.Lime, 6, 4);
+                g.DrawString("SL 距离曲线", font, Brushes.Orange, 6, 22);
+            }
         }
 
         protected override void Dispose(bool disposing)
@@ -242,6 +249,12 @@ namespace SelvaLia
             if (disposing && components != null)
             {
                 components.Dispose();
+            }
+            // 两个计时器不在 components 中：关闭窗体时停止并释放，不再向打印机发指令
+            if (disposing)
+            {
+                _calTimer.Dispose();
+                _waveTimer.Dispose();
             }
             base.Dispose(disposing);
         }

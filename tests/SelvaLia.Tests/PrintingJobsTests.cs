@@ -242,7 +242,7 @@ namespace SelvaLia.Tests
         public void NetworkPrinterAndRfidCalibration_FromMainMenu()
         {
             string name = "t" + Guid.NewGuid().ToString("N");
-            string saved = Path.Combine(Beside("netprinter"), name + ".dat");
+            string saved = Path.Combine(Beside("netprinter"), name + ".dat"), device = Path.GetTempFileName();
             using (var printer = new Printer(t => t.StartsWith("RD") ? "E2003412\r\n" : null))
             using (new Boxes())
             using (var main = new MainForm())
@@ -265,9 +265,15 @@ namespace SelvaLia.Tests
                     Assert.Equal(printer.Address, File.ReadAllLines(saved)[1]);
 
                     // 设置→RFID标签校准（隐藏菜单）：两档功率各读两次，列出每档成功率
+                    // 设备路径目标先写入指令再读回；开着的波形计时器随窗体关闭而停止
                     ListView rows = null;
+                    System.Windows.Forms.Timer wave = null;
                     InDialog<RFIDCalibrationForm>(f =>
                     {
+                        Ui.Field<TextBox>(f, "_txtTarget").Text = device;
+                        Ui.Call(f, "_btnWave_Click", f, EventArgs.Empty);
+                        Ui.Call(f, "_btnState_Click", f, EventArgs.Empty);
+                        wave = Ui.Field<System.Windows.Forms.Timer>(f, "_waveTimer");
                         Ui.Field<TextBox>(f, "_txtTarget").Text = "NET:" + printer.Address;
                         Ui.Field<NumericUpDown>(f, "_udCalEnd").Value = Ui.Field<NumericUpDown>(f, "_udCalStart").Value + 1;
                         Ui.Field<NumericUpDown>(f, "_udCalTimes").Value = 2;
@@ -280,10 +286,13 @@ namespace SelvaLia.Tests
                     Assert.Equal(6, rows.Columns.Count);
                     Assert.Equal("100.0%", rows.Items[1].SubItems[4].Text);
                     Assert.Equal(4, printer.Jobs(7).Count(j => j.StartsWith("RD0,1,")));
+                    Assert.Equal("RQ2,1\r\n", File.ReadAllText(device));
+                    Assert.False(wave.Enabled);
                 }
                 finally
                 {
                     File.Delete(saved);
+                    File.Delete(device);
                     if (Directory.GetFileSystemEntries(Beside("netprinter")).Length == 0) Directory.Delete(Beside("netprinter"));
                 }
             }

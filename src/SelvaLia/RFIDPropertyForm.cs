@@ -237,18 +237,21 @@ namespace SelvaLia
 			return "";
 		}
 
-		private string SendReadCmd(string cmd, int readSize)
+		private string SendReadCmd(string cmd, int readSize, int timeoutMs = 5000)
 		{
 			string target = ResolveTarget();
 			if (target.StartsWith("NET:") || target.StartsWith("192.") || target.StartsWith("10.") || target.StartsWith("172."))
 			{
 				string ip = target.StartsWith("NET:") ? target.Substring(4) : target;
-				return PrinterService.ReadDataFromPrinterByNet(ip, cmd, 5000);
+				return PrinterService.ReadDataFromPrinterByNet(ip, cmd, timeoutMs);
 			}
 			// An empty target matches none of the prefixes above, so it is caught here.
 			if (String.IsNullOrEmpty(target))
 				return "Error:未指定通信目标。";
-			return PrinterService.ReadDataFromPrinterNoDriver(target, readSize, 5000);
+			// A device path gets the command first, then the reply is read back.
+			if (!PrinterService.SendBytestoPrinterNoDriver(target, System.Text.Encoding.UTF8.GetBytes(cmd), false))
+				return "Error:指令发送失败。";
+			return PrinterService.ReadDataFromPrinterNoDriver(target, readSize, timeoutMs);
 		}
 
 		private bool SendCmdOnly(string cmd)
@@ -257,10 +260,8 @@ namespace SelvaLia
 			if (target.StartsWith("NET:") || target.StartsWith("192.") || target.StartsWith("10.") || target.StartsWith("172."))
 			{
 				string ip = target.StartsWith("NET:") ? target.Substring(4) : target;
-				// TCP: send and ignore response
-				PrinterService.ReadDataFromPrinterByNet(ip, cmd, 3000);
-				// The reply is discarded, so true only means the call returned without throwing.
-				return true;
+				// TCP: send and ignore response; only a failed connection or send counts as false.
+				return !PrinterService.ReadDataFromPrinterByNet(ip, cmd, 3000).StartsWith("Error:");
 			}
 			if (String.IsNullOrEmpty(target)) return false;
 			// The direct-port path sends the command as UTF-8 bytes.
@@ -277,15 +278,15 @@ namespace SelvaLia
 			string result = SendReadCmd(cmd, 256);
 			_txtHFResult.Text = result;
 			// SendReadCmd reports its failures as text starting with "Error:".
-			if (!result.StartsWith("Error:")) _txtHFResult.ForeColor = System.Drawing.Color.DarkGreen;
+			_txtHFResult.ForeColor = result.StartsWith("Error:") ? System.Drawing.Color.DarkRed : System.Drawing.Color.DarkGreen;
 		}
 
 		private void DoHFWrite()
 		{
 			string cmd = "HW" + _cmbUHFArea.SelectedIndex + ",1," + _txtEncBlock.Text + ",0,1," + (int)_udHFStep.Value + "," + (int)_udHFStop.Value + "\r\n";
-			SendCmdOnly(cmd);
-			_txtHFResult.Text = "已发送写卡指令: " + cmd.Trim();
-			_txtHFResult.ForeColor = System.Drawing.Color.DarkGreen;
+			bool ok = SendCmdOnly(cmd);
+			_txtHFResult.Text = (ok ? "已发送写卡指令: " : "写卡指令发送失败: ") + cmd.Trim();
+			_txtHFResult.ForeColor = ok ? System.Drawing.Color.DarkGreen : System.Drawing.Color.DarkRed;
 		}
 
 		// ================================================================
@@ -297,7 +298,7 @@ namespace SelvaLia
 				(int)_udUHFPower.Value, (int)_udUHFStep.Value, 1);
 			string result = SendReadCmd(cmd, 256);
 			_txtUHFResult.Text = result;
-			if (!result.StartsWith("Error:")) _txtUHFResult.ForeColor = System.Drawing.Color.DarkGreen;
+			_txtUHFResult.ForeColor = result.StartsWith("Error:") ? System.Drawing.Color.DarkRed : System.Drawing.Color.DarkGreen;
 		}
 
 		private void DoUHFWrite()
@@ -305,9 +306,9 @@ namespace SelvaLia
 			// Example: area 1, power 2, step 0, block "1234" gives WD1,1,2,0,"1234",0,0,0 followed
 			// by CRLF.
 			string cmd = "WD" + _cmbUHFArea.SelectedIndex + ",1," + (int)_udUHFPower.Value + "," + (int)_udUHFStep.Value + ",\"" + _txtEncBlock.Text + "\",0,0,0\r\n";
-			SendCmdOnly(cmd);
-			_txtUHFResult.Text = "已发送写入指令: " + cmd.Trim();
-			_txtUHFResult.ForeColor = System.Drawing.Color.DarkGreen;
+			bool ok = SendCmdOnly(cmd);
+			_txtUHFResult.Text = (ok ? "已发送写入指令: " : "写入指令发送失败: ") + cmd.Trim();
+			_txtUHFResult.ForeColor = ok ? System.Drawing.Color.DarkGreen : System.Drawing.Color.DarkRed;
 		}
 
 		// ================================================================
@@ -316,20 +317,21 @@ namespace SelvaLia
 		private void DoEncWrite()
 		{
 			string cmd;
+			bool ok;
 			// Index 1 is HF because the items are {"UHF","HF"}.
 			if (_cmbEncType.SelectedIndex == 1) // HF
 			{
 				cmd = "HW" + _cmbUHFArea.SelectedIndex + ",1," + _txtEncBlock.Text + ",0,1," + (int)_udHFStep.Value + "," + (int)_udHFStop.Value + "\r\n";
-				SendCmdOnly(cmd);
-				_txtEncResult.Text = "HF 写入指令已发送";
+				ok = SendCmdOnly(cmd);
+				_txtEncResult.Text = ok ? "HF 写入指令已发送" : "HF 写入指令发送失败";
 			}
 			else // UHF
 			{
 				cmd = "WD" + _cmbUHFArea.SelectedIndex + ",1," + (int)_udUHFPower.Value + "," + (int)_udUHFStep.Value + ",\"" + _txtEncBlock.Text + "\",0,0,0\r\n";
-				SendCmdOnly(cmd);
-				_txtEncResult.Text = "UHF 写入指令已发送";
+				ok = SendCmdOnly(cmd);
+				_txtEncResult.Text = ok ? "UHF 写入指令已发送" : "UHF 写入指令发送失败";
 			}
-			_txtEncResult.ForeColor = System.Drawing.Color.DarkGreen;
+			_txtEncResult.ForeColor = ok ? System.Drawing.Color.DarkGreen : System.Drawing.Color.DarkRed;
 		}
 
 		private void DoEncRead()
@@ -340,6 +342,7 @@ namespace SelvaLia
 				(int)_udHFStop.Value);
 			string result = SendReadCmd(cmd, 256);
 			_txtEncResult.Text = result;
+			_txtEncResult.ForeColor = result.StartsWith("Error:") ? System.Drawing.Color.DarkRed : System.Drawing.Color.DarkGreen;
 		}
 
 		// ================================================================
@@ -360,7 +363,7 @@ namespace SelvaLia
 					0, (int)_udUHFPower.Value,
 					(int)_udHFStep.Value, (int)_udHFStop.Value);
 
-				string result = SendReadCmd(cmd, 256);
+				string result = SendReadCmd(cmd, 256, timeout);
 				sb.AppendLine("#" + (i + 1) + ": " + result);
 				// The loop runs on the UI thread. DoEvents keeps the window painting, but it also
 				// processes clicks, so the dialog's buttons can be pressed again mid-run.
@@ -374,9 +377,13 @@ namespace SelvaLia
 			// 保存到文件
 			if (!String.IsNullOrEmpty(_txtSaveFile.Text))
 			{
-				// The file is overwritten on each run, and write failures are ignored.
+				// The file is overwritten on each run. A write failure is shown on screen.
 				try { System.IO.File.WriteAllText(_txtSaveFile.Text, sb.ToString(), System.Text.Encoding.UTF8); }
-				catch {}
+				catch (Exception ex)
+				{
+					sb.AppendLine("保存失败: " + ex.Message);
+					_txtDetectResult.Text = sb.ToString();
+				}
 			}
 
 			// POST

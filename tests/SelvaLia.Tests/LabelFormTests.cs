@@ -95,12 +95,21 @@ namespace SelvaLia.Tests
                 PlaceAt(form, DesignTool.Rectangle, 40, 2);
                 Ui.OnDialog<ObjectPropertyForm>(null, DialogResult.OK);
                 PlaceAt(form, DesignTool.Table, 2, 25);
-                // RFID 窗口底部两条停靠栏（通信目标、确定/取消）都看得见，确定键不被遮住
+                // RFID 窗口底部两条停靠栏（通信目标、确定/取消）都看得见，确定键不被遮住；
+                // 通信目标为设备路径时，读卡先把读卡指令写到设备
                 bool buttonsShown = false;
+                string device = Path.GetTempFileName();
                 Ui.OnDialog(f => { f.DialogResult = DialogResult.OK; return true; });   // 选 RFID 工具时的提示框
-                Ui.OnDialog<RFIDPropertyForm>(f => buttonsShown = Ui.Field<Control>(f, "gTarget").Bottom <= Ui.Field<Control>(f, "bottom").Top, DialogResult.OK);
+                Ui.OnDialog<RFIDPropertyForm>(f =>
+                {
+                    buttonsShown = Ui.Field<Control>(f, "gTarget").Bottom <= Ui.Field<Control>(f, "bottom").Top;
+                    Ui.Field<TextBox>(f, "_txtTarget").Text = device;
+                    Ui.Call(f, "_btnHFRead_Click", f, EventArgs.Empty);
+                }, DialogResult.OK);
                 PlaceAt(form, DesignTool.Rfid, 40, 25);
                 Assert.True(buttonsShown);
+                Assert.Equal("HR0,1,0,0,0,1,1\r\n", File.ReadAllText(device));
+                File.Delete(device);
 
                 panel.PendingImagePath = png;
                 List<Form> dialogs = DialogsDuring(() => PlaceAt(form, DesignTool.Image, 30, 10));

@@ -178,8 +178,9 @@ namespace SelvaLia
         public static string ZplStdDensity(int density) { if (density < 0) density = 0; if (density > 30) density = 30; return "^XA^MD" + density + "^XZ\r\n"; }
         public static string ZplStdMedia(PrinterMediaKind media)
         {
-            // Continuous maps to 0, BlackLine to 2, and Gap or any other kind to 1.
-            int v = media == PrinterMediaKind.Continuous ? 0 : (media == PrinterMediaKind.BlackLine ? 2 : 1);
+            // ^MN takes a letter: Continuous maps to N (continuous), BlackLine to M (mark sensing),
+            // and Gap or any other kind to Y (web sensing).
+            string v = media == PrinterMediaKind.Continuous ? "N" : (media == PrinterMediaKind.BlackLine ? "M" : "Y");
             return "^XA^MN" + v + "^XZ\r\n";
         }
         public static string ZplStdLeftOffset(int dot) => "^XA^LS" + dot + "^XZ\r\n";

@@ -26,6 +26,10 @@ namespace SelvaLia.Tests
             Assert.Null(TsplCommands.HomeCmd(PrinterProtocol.ZplStd));
             Assert.Null(TsplCommands.TestLabelCmd(PrinterProtocol.ZplZmin, 60, 40, 2));
             Assert.Contains("GAP 0,0\r\n", TsplCommands.TestLabelCmd(PrinterProtocol.Tspl, 60, 40, 0));
+            // 标准 ZPL 的 ^MN 取字母：N 连续纸、Y 间隙（网孔）、M 黑标
+            Assert.Equal("^XA^MNN^XZ\r\n", TsplCommands.ZplStdMedia(PrinterMediaKind.Continuous));
+            Assert.Equal("^XA^MNY^XZ\r\n", TsplCommands.ZplStdMedia(PrinterMediaKind.Gap));
+            Assert.Equal("^XA^MNM^XZ\r\n", TsplCommands.ZplStdMedia(PrinterMediaKind.BlackLine));
         }
 
         [Fact]

@@ -108,17 +108,29 @@ namespace SelvaLia
                 if (!Directory.Exists(_saveDir)) return;
                 string[] files = Directory.GetFiles(_saveDir, "*.dat");
                 if (files.Length == 0) return;
-                // Only one .dat file is read. Directory.GetFiles does not guarantee an order, so
-                // with several saved printers the one restored can vary.
+                // Only one .dat file is read: the one saved last, so with several saved printers
+                // the last configuration is restored.
+                Array.Sort(files, (a, b) => File.GetLastWriteTimeUtc(b).CompareTo(File.GetLastWriteTimeUtc(a)));
                 string[] lines = File.ReadAllLines(files[0]);
-                // Only the first three lines are read back (name, IP, DPI). The option lines
-                // written by SaveConfig are ignored here.
+                // Lines are read back in SaveConfig's order: name, IP, DPI, then the options.
                 if (lines.Length < 3) return;
                 _txtName.Text = lines[0];
                 _txtIp.Text = lines[1];
                 // DeleteConfig deletes only this remembered path, which is the file loaded at
                 // startup.
                 _txtIp.Tag = files[0];
+                // The option lines come before the DPI parse, so a blank DPI does not lose them.
+                // A file with fewer lines keeps the control defaults.
+                if (lines.Length >= 10)
+                {
+                    _udSpeed.Value = int.Parse(lines[3]);
+                    _udDensity.Value = int.Parse(lines[4]);
+                    _cboDirection.SelectedIndex = int.Parse(lines[5]);
+                    _chkGap.Checked = lines[6] == "1";
+                    _cboMode.SelectedIndex = int.Parse(lines[7]);
+                    _cboTear.SelectedIndex = int.Parse(lines[8]);
+                    _cboMedia.SelectedIndex = int.Parse(lines[9]);
+                }
                 // If parsing fails, the catch leaves the name and IP already filled and the DPI
                 // unselected. Unknown values fall back to index 0 (203).
                 int dpi = int.Parse(lines[2]);
@@ -133,8 +145,7 @@ namespace SelvaLia
             {
                 if (!Directory.Exists(_saveDir))
                     Directory.CreateDirectory(_saveDir);
-                // A blank name saves to "printer.dat". Any I/O failure is swallowed with no
-                // message.
+                // A blank name saves to "printer.dat". An I/O failure is reported in a message box.
                 string fileName = Path.Combine(_saveDir,
                     (_txtName.Text.Trim().Length > 0 ? _txtName.Text.Trim() : "printer") + ".dat");
                 StringBuilder sb = new StringBuilder();
@@ -151,7 +162,11 @@ namespace SelvaLia
                 sb.AppendLine(_cboMedia.SelectedIndex.ToString());
                 File.WriteAllText(fileName, sb.ToString());
             }
-            catch { }
+            catch (Exception ex)
+            {
+                MessageBox.Show(this, "配置保存失败：" + ex.Message, "网络打印机设置",
+                    MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
         }
 
         private void DeleteConfig()

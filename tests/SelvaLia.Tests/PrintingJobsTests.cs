@@ -250,19 +250,22 @@ namespace SelvaLia.Tests
                 try
                 {
                     main.Show();
-                    // 设置→网络打印机：快捷操作发指令，确定后保存配置并发 ZMIN 参数包
+                    // 设置→网络打印机：快捷操作发指令，确定后保存配置并发 ZMIN 参数包；再打开时速度仍是所存的值
                     InDialog<NetPrinterSettingForm>(f =>
                     {
                         Ui.Field<TextBox>(f, "_txtName").Text = name;
                         Ui.Field<TextBox>(f, "_txtIp").Text = printer.Address;
+                        Ui.Field<NumericUpDown>(f, "_udSpeed").Value = 6;
                         Ui.Call(f, "_bFeed_Click", f, EventArgs.Empty);
                         Ui.Call(f, "_btnOk_Click", f, EventArgs.Empty);
                     }, DialogResult.OK);
                     Menu(main, "_mNetPrinter_Click");
                     List<string> jobs = printer.Jobs(2);
                     Assert.Equal("FM\r\n", jobs[0]);
-                    Assert.Contains("\x90\xE8\x06\xFC\x9D\x7B\x84\x00\x8B\x00\xFE\xFD", jobs);
+                    Assert.Contains("\x90\xE8\x06\xFC\x9B\x7B\x84\x00\x8B\x00\xFE\xFD", jobs);
                     Assert.Equal(printer.Address, File.ReadAllLines(saved)[1]);
+                    using (var again = new NetPrinterSettingForm())
+                        Assert.Equal(6, Ui.Field<NumericUpDown>(again, "_udSpeed").Value);
 
                     // 设置→RFID标签校准（隐藏菜单）：两档功率各读两次，列出每档成功率
                     // 设备路径目标先写入指令再读回；开着的波形计时器随窗体关闭而停止

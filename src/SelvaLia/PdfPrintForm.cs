@@ -306,6 +306,8 @@ namespace SelvaLia
 
         private void RefreshPreview()
         {
+            // 上一张预览图由本窗体生成，换图前释放
+            if (_preview.Image != null) { Image old = _preview.Image; _preview.Image = null; old.Dispose(); }
             if (string.IsNullOrEmpty(_pdfFile))
             {
                 _preview.Image = null;
@@ -330,13 +332,18 @@ namespace SelvaLia
                     int w = Math.Max(40, (int)(sz.Width * z));
                     int h = Math.Max(40, (int)(sz.Height * z));
                     Bitmap bmp = PdfRenderer.RenderPage(_pdfFile, _curPage, w, h);
+                    // The rotated or cropped copy replaces the bitmap, which is released.
                     if (_rotate != 0 && bmp != null)
                     {
-                        bmp = RotateImage(bmp, _rotate);
+                        Bitmap src = bmp;
+                        bmp = RotateImage(src, _rotate);
+                        src.Dispose();
                     }
                     if (_cropMode && bmp != null)
                     {
-                        bmp = CropCenter(bmp);
+                        Bitmap src = bmp;
+                        bmp = CropCenter(src);
+                        src.Dispose();
                     }
                     _preview.Image = bmp;
                 }
@@ -376,8 +383,11 @@ namespace SelvaLia
                         // at a higher index, so it stops as well.
                         if (idx >= _pageCount) break;
                         Bitmap bmp = PdfRenderer.RenderPageFit(_pdfFile, idx, cellW - 4, cellH - 4, 1f);
-                        g.DrawImage(bmp, c * (cellW + 5), r * (cellH + 5), cellW - 4, cellH - 4);
-                        if (bmp != null) bmp.Dispose();
+                        if (bmp != null)
+                        {
+                            g.DrawImage(bmp, c * (cellW + 5), r * (cellH + 5), cellW - 4, cellH - 4);
+                            bmp.Dispose();
+                        }
                     }
                 }
             }

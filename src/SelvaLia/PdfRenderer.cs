@@ -306,7 +306,8 @@ namespace SelvaLia
                 }
                 using (var tiny = new Font("微软雅黑", 10f))
                 {
-                    string hint = "未找到 pdfium.dll，预览为占位页；打印时按原文件 RAW 直送。";
+                    // pdfium 已加载时到这里是文件或页面打不开，不是缺少 DLL
+                    string hint = PdfiumAvailable() ? "无法打开此 PDF 文件或页面，预览为占位页。" : "未找到 pdfium.dll，预览为占位页；打印时按原文件 RAW 直送。";
                     var sz = g.MeasureString(hint, tiny);
                     g.DrawString(hint, tiny, Brushes.DimGray, (width - sz.Width) / 2f, height / 2 + 20);
                 }

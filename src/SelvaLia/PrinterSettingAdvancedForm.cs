@@ -166,10 +166,14 @@ namespace SelvaLia
             // "NET: host" becomes "host".
             if (_target.StartsWith("NET:", StringComparison.OrdinalIgnoreCase))
                 status = PrinterService.GetPrinterStatusByNet(_target.Substring(4).Trim(), 5000);
-            else if (_target.StartsWith("COM") || _target.StartsWith("LPT") || _target.StartsWith(@"\\"))
+            else if (_target.StartsWith("COM") || _target.StartsWith("LPT") || _target.StartsWith(@"\\") || _target.StartsWith("/"))
                 status = PrinterService.GetPrinterStatusNoDriver(_target);
             else
-                status = 0;
+            {
+                // 驱动打印机或未选打印机：不查询，也不显示状态
+                MessageBox.Show(this, "驱动模式或未选择打印机，无法读取打印机状态。", "读取参数", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                return;
+            }
 
             MessageBox.Show(this,
                 "打印机状态：" + PrinterService.StatusCodeText(status) + "\r\n\r\n"

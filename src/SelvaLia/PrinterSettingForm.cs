@@ -891,7 +891,10 @@ namespace SelvaLia
                 sb.AppendLine(((int)_udZTear.Value).ToString());
                 File.WriteAllText(_saveFile, sb.ToString());
             }
-            catch { }
+            catch (Exception ex)
+            {
+                MessageBox.Show(this, LangService.T("设置保存失败：", "設定儲存失敗：", "Failed to save settings: ") + ex.Message, LangService.T("打印机设置", "印表機設定", "Printer Settings"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
         }
 
         /// <summary>构造当前协议的“应用当前打印参数”命令（SPEED/DENSITY/^PR 等）。</summary>

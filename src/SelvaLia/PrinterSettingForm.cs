@@ -528,8 +528,8 @@ namespace SelvaLia
         /// <summary>读回打印机（供传感器检测）：网络 / 无驱动 COM / 无驱动 USB/LPT 可读回；UNC 路径与驱动模式不可读回。</summary>
         public string QueryPrinter(string command)
         {
-            // Network and COM read-back send the command and wait for a reply. Failures come back
-            // as text starting with "Error:" rather than an exception.
+            // Network, COM and device-path read-back send the command and wait for a reply.
+            // Failures come back as text starting with "Error:" rather than an exception.
             if (ModeIndex == 2) return PrinterService.ReadDataFromPrinterByNet(GetIp(), command, 5000);
             if (ModeIndex == 1)
             {
@@ -538,7 +538,9 @@ namespace SelvaLia
                     return PrinterService.ReadFromSerial(p, command, ComBaud, ComDataBits, ComParity, ComStopBits, 4000);
                 // A path starting with a backslash is a UNC share and cannot be read back.
                 if (p.StartsWith("\\")) return "Error:no read-back on UNC path.";
-                // Reads up to 512 bytes with a 4000 timeout.
+                // The command is written to the device first, then up to 512 bytes are read back
+                // with a 4000 timeout.
+                if (!PrinterService.SendBytestoPrinterNoDriver(p, Encoding.UTF8.GetBytes(command), false)) return "Error:send failed.";
                 return PrinterService.ReadDataFromPrinterNoDriver(p, 512, 4000);
             }
             return "Error:driver mode has no read-back.";

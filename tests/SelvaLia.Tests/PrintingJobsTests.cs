@@ -175,7 +175,7 @@ namespace SelvaLia.Tests
         [Fact]
         public void PrinterSettings_SaveSendOperateSensorAndAdvanced_FromMainMenu()
         {
-            string dat = Beside("printersetting.dat"), adv = Beside("printer_adv.txt");
+            string dat = Beside("printersetting.dat"), adv = Beside("printer_adv.txt"), device = Path.GetTempFileName();
             using (var printer = new Printer(t => t.EndsWith("\x1b!?") ? "\x04" : t.StartsWith("SENSORCHECK") ? "PAPER EMPTY\r\n" : null))
             using (new Boxes())
             using (var main = new MainForm())
@@ -204,6 +204,12 @@ namespace SelvaLia.Tests
                             Assert.Contains("PAPER EMPTY", result.Text);
                             Assert.Contains("HEX:", result.Text);
                             Assert.IsType<GroupBox>(result.Parent);
+                            // 无驱动设备路径：查询指令先写到设备再读回
+                            Ui.Field<ComboBox>(f, "_cboMode").SelectedIndex = 1;
+                            Ui.Field<TextBox>(f, "_txtPath").Text = device;
+                            Ui.Call(sensor, "DoQuery");
+                            Ui.Field<ComboBox>(f, "_cboMode").SelectedIndex = 2;
+                            Assert.Equal("SENSORCHECK\r\n", File.ReadAllText(device));
                         }
 
                         // 高级：#UM> 参数逐条发送，保存到 printer_adv.txt
@@ -234,6 +240,7 @@ namespace SelvaLia.Tests
                 {
                     File.Delete(dat);
                     File.Delete(adv);
+                    File.Delete(device);
                 }
             }
         }

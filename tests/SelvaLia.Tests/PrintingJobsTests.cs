@@ -175,7 +175,7 @@ namespace SelvaLia.Tests
         [Fact]
         public void PrinterSettings_SaveSendOperateSensorAndAdvanced_FromMainMenu()
         {
-            string dat = Beside("printersetting.dat"), adv = Beside("printer_adv.txt");
+            string dat = Beside("printersetting.dat"), adv = Beside("printer_adv.txt"), device = Path.GetTempFileName();
             using (var printer = new Printer(t => t.EndsWith("\x1b!?") ? "\x04" : t.StartsWith("SENSORCHECK") ? "PAPER EMPTY\r\n" : null))
             using (new Boxes())
             using (var main = new MainForm())
@@ -204,6 +204,12 @@ namespace SelvaLia.Tests
                             Assert.Contains("PAPER EMPTY", result.Text);
                             Assert.Contains("HEX:", result.Text);
                             Assert.IsType<GroupBox>(result.Parent);
+                            // 无驱动设备路径：查询指令先写到设备再读回
+                            Ui.Field<ComboBox>(f, "_cboMode").SelectedIndex = 1;
+                            Ui.Field<TextBox>(f, "_txtPath").Text = device;
+                            Ui.Call(sensor, "DoQuery");
+                            Ui.Field<ComboBox>(f, "_cboMode").SelectedIndex = 2;
+                            Assert.Equal("SENSORCHECK\r\n", File.ReadAllText(device));
                         }
 
                         // 高级：#UM> 参数逐条发送，保存到 printer_adv.txt
@@ -234,6 +240,7 @@ namespace SelvaLia.Tests
                 {
                     File.Delete(dat);
                     File.Delete(adv);
+                    File.Delete(device);
                 }
             }
         }
@@ -242,7 +249,7 @@ namespace SelvaLia.Tests
         public void NetworkPrinterAndRfidCalibration_FromMainMenu()
         {
             string name = "t" + Guid.NewGuid().ToString("N");
-            string saved = Path.Combine(Beside("netprinter"), name + ".dat");
+            string saved = Path.Combine(Beside("netprinter"), name + ".dat"), device = Path.GetTempFileName();
             using (var printer = new Printer(t => t.StartsWith("RD") ? "E2003412\r\n" : null))
             using (new Boxes())
             using (var main = new MainForm())
@@ -250,24 +257,33 @@ namespace SelvaLia.Tests
                 try
                 {
                     main.Show();
-                    // 设置→网络打印机：快捷操作发指令，确定后保存配置并发 ZMIN 参数包
+                    // 设置→网络打印机：快捷操作发指令，确定后保存配置并发 ZMIN 参数包；再打开时速度仍是所存的值
                     InDialog<NetPrinterSettingForm>(f =>
                     {
                         Ui.Field<TextBox>(f, "_txtName").Text = name;
                         Ui.Field<TextBox>(f, "_txtIp").Text = printer.Address;
+                        Ui.Field<NumericUpDown>(f, "_udSpeed").Value = 6;
                         Ui.Call(f, "_bFeed_Click", f, EventArgs.Empty);
                         Ui.Call(f, "_btnOk_Click", f, EventArgs.Empty);
                     }, DialogResult.OK);
                     Menu(main, "_mNetPrinter_Click");
                     List<string> jobs = printer.Jobs(2);
                     Assert.Equal("FM\r\n", jobs[0]);
-                    Assert.Contains("\x90\xE8\x06\xFC\x9D\x7B\x84\x00\x8B\x00\xFE\xFD", jobs);
+                    Assert.Contains("\x90\xE8\x06\xFC\x9B\x7B\x84\x00\x8B\x00\xFE\xFD", jobs);
                     Assert.Equal(printer.Address, File.ReadAllLines(saved)[1]);
+                    using (var again = new NetPrinterSettingForm())
+                        Assert.Equal(6, Ui.Field<NumericUpDown>(again, "_udSpeed").Value);
 
                     // 设置→RFID标签校准（隐藏菜单）：两档功率各读两次，列出每档成功率
+                    // 设备路径目标先写入指令再读回；开着的波形计时器随窗体关闭而停止
                     ListView rows = null;
+                    System.Windows.Forms.Timer wave = null;
                     InDialog<RFIDCalibrationForm>(f =>
                     {
+                        Ui.Field<TextBox>(f, "_txtTarget").Text = device;
+                        Ui.Call(f, "_btnWave_Click", f, EventArgs.Empty);
+                        Ui.Call(f, "_btnState_Click", f, EventArgs.Empty);
+                        wave = Ui.Field<System.Windows.Forms.Timer>(f, "_waveTimer");
                         Ui.Field<TextBox>(f, "_txtTarget").Text = "NET:" + printer.Address;
                         Ui.Field<NumericUpDown>(f, "_udCalEnd").Value = Ui.Field<NumericUpDown>(f, "_udCalStart").Value + 1;
                         Ui.Field<NumericUpDown>(f, "_udCalTimes").Value = 2;
@@ -280,10 +296,13 @@ namespace SelvaLia.Tests
                     Assert.Equal(6, rows.Columns.Count);
                     Assert.Equal("100.0%", rows.Items[1].SubItems[4].Text);
                     Assert.Equal(4, printer.Jobs(7).Count(j => j.StartsWith("RD0,1,")));
+                    Assert.Equal("RQ2,1\r\n", File.ReadAllText(device));
+                    Assert.False(wave.Enabled);
                 }
                 finally
                 {
                     File.Delete(saved);
+                    File.Delete(device);
                     if (Directory.GetFileSystemEntries(Beside("netprinter")).Length == 0) Directory.Delete(Beside("netprinter"));
                 }
             }

@@ -302,6 +302,7 @@ namespace SelvaLia
                     else return;
                 }
                 var outb = ProcessImage(src, _cboResize.SelectedIndex, _cboProcess.SelectedIndex, _tbThreshold.Value);
+                if (!ReferenceEquals(src, _currentImage)) src.Dispose();
                 if (_currentImage != null) _currentImage.Dispose();
                 _currentImage = outb;
                 // Clearing the raw bytes is required: ApplyTo prefers raw bytes, so keeping them
@@ -327,24 +328,24 @@ namespace SelvaLia
             var bmp = new Bitmap(src);
             switch (resize)
             {
-                case 7: bmp = RotateImage(bmp, 90); break;
-                case 8: bmp = RotateImage(bmp, 180); break;
-                case 9: bmp = RotateImage(bmp, 270); break;
+                case 7: using (var old = bmp) bmp = RotateImage(old, 90); break;
+                case 8: using (var old = bmp) bmp = RotateImage(old, 180); break;
+                case 9: using (var old = bmp) bmp = RotateImage(old, 270); break;
                 case 10: bmp.RotateFlip(RotateFlipType.RotateNoneFlipX); break;
                 // Rotate180FlipX gives the same result as a vertical flip (RotateNoneFlipY).
                 case 11: bmp.RotateFlip(RotateFlipType.Rotate180FlipX); break;
-                case 12: return Negative(bmp);
+                case 12: using (bmp) return Negative(bmp);
             }
             switch (process)
             {
-                case 1: return Gray(bmp);
-                case 2: return Threshold(bmp, threshold);
-                case 3: return Negative(bmp);
-                case 4: return Emboss(bmp);
-                case 5: return Sharpen(bmp);
-                case 6: return Blur(bmp);
-                case 7: return Mosaic(bmp, 8);
-                case 8: return Sepia(bmp);
+                case 1: using (bmp) return Gray(bmp);
+                case 2: using (bmp) return Threshold(bmp, threshold);
+                case 3: using (bmp) return Negative(bmp);
+                case 4: using (bmp) return Emboss(bmp);
+                case 5: using (bmp) return Sharpen(bmp);
+                case 6: using (bmp) return Blur(bmp);
+                case 7: using (bmp) return Mosaic(bmp, 8);
+                case 8: using (bmp) return Sepia(bmp);
                 default: return bmp;
             }
         }

@@ -132,11 +132,13 @@ namespace SelvaLia
         {
             // Failures produce a placeholder page rather than null.
             if (!PdfiumAvailable()) return RenderPlaceholder(file, page, width, height);
+            IntPtr doc = IntPtr.Zero, p = IntPtr.Zero, bmp = IntPtr.Zero;
+            Bitmap bitmap = null;
             try
             {
-                IntPtr doc = FPDF_LoadDocument(file, null);
+                doc = FPDF_LoadDocument(file, null);
                 if (doc == IntPtr.Zero) return RenderPlaceholder(file, page, width, height);
-                IntPtr p = FPDF_LoadPage(doc, page);
+                p = FPDF_LoadPage(doc, page);
                 if (p == IntPtr.Zero) { FPDF_CloseDocument(doc); return RenderPlaceholder(file, page, width, height); }
                 double w = FPDF_GetPageWidth(p);
                 double h = FPDF_GetPageHeight(p);
@@ -146,11 +148,11 @@ namespace SelvaLia
                 if (width <= 0 || height <= 0) { width = (int)(w / 72.0 * 96); height = (int)(h / 72.0 * 96); }
                 // alpha = 1 gives a 4-byte-per-pixel buffer. Filling it with opaque white first
                 // keeps areas the page leaves unpainted from coming out transparent.
-                IntPtr bmp = FPDFBitmap_Create(width, height, 1);
+                bmp = FPDFBitmap_Create(width, height, 1);
                 FPDFBitmap_FillRect(bmp, 0, 0, width, height, unchecked((int)0xFFFFFFFF));
                 FPDF_RenderPageBitmap(bmp, p, 0, 0, width, height, 0, 0);
                 IntPtr buf = FPDFBitmap_GetBuffer(bmp);
-                var bitmap = new Bitmap(width, height, PixelFormat.Format32bppArgb);
+                bitmap = new Bitmap(width, height, PixelFormat.Format32bppArgb);
                 System.Drawing.Imaging.BitmapData data = bitmap.LockBits(new Rectangle(0, 0, width, height), System.Drawing.Imaging.ImageLockMode.WriteOnly, PixelFormat.Format32bppArgb);
                 int stride = data.Stride;
                 // Source rows are width * 4 bytes, while the GDI+ stride can differ, so rows are
@@ -174,7 +176,15 @@ namespace SelvaLia
                 FPDF_CloseDocument(doc);
                 return bitmap;
             }
-            catch { return RenderPlaceholder(file, page, width, height); }
+            catch
+            {
+                // A failure part-way releases what was already opened, in the same order.
+                if (bitmap != null) bitmap.Dispose();
+                if (bmp != IntPtr.Zero) FPDFBitmap_Destroy(bmp);
+                if (p != IntPtr.Zero) FPDF_ClosePage(p);
+                if (doc != IntPtr.Zero) FPDF_CloseDocument(doc);
+                return RenderPlaceholder(file, page, width, height);
+            }
         }
 
         /// <summary>

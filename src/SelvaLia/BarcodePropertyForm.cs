@@ -142,8 +142,7 @@ namespace SelvaLia
             _chkShowText.Enabled = !_is2D;
 
             // 避免设计器加载时执行初始化
-            bool design = LicenseManager.UsageMode == LicenseUsageMode.Designtime;
-            if (!design)
+            if (LicenseManager.UsageMode != LicenseUsageMode.Designtime)
             {
                 // Types must be listed before LoadValues, which selects the saved type by index
                 // and checks it against Items.Count.
@@ -322,7 +321,7 @@ namespace SelvaLia
         /// This handler is wired to SelectedIndexChanged; a typed name comes through
         /// _cboShared_Validated once the box is left, never halfway through typing.
         /// </summary>
-        private void _cboShared_TextChanged(object sender, EventArgs e)
+        private void _cboShared_SelectedIndexChanged(object sender, EventArgs e)
         {
             if (_loadingSubBox) return;
             LabelDataItem di = CurrentGridItem();
@@ -378,7 +377,7 @@ namespace SelvaLia
         private void _cboShared_Validated(object sender, EventArgs e)
         {
             LabelDataItem di = CurrentGridItem();
-            if (di != null && di.SharedName != _cboShared.Text) _cboShared_TextChanged(sender, e);
+            if (di != null && di.SharedName != _cboShared.Text) _cboShared_SelectedIndexChanged(sender, e);
         }
 
         // 在列表与当前文档其他对象的数据项中查找同共享名的条目（作为共享源）
@@ -645,7 +644,7 @@ namespace SelvaLia
         private void LoadValues()
         {
             // 下拉数据源
-            foreach (string f in _dateTimeFormats) { string item = f; _cboDateTimeType.Items.Add(item); }
+            foreach (string f in _dateTimeFormats) { _cboDateTimeType.Items.Add(f); }
             // Date formats and database fields are listed before any row loads, so
             // LoadOptionsFromSelected can match an item's saved values against them.
             if (_doc != null)
@@ -654,7 +653,7 @@ namespace SelvaLia
                 // only when that list is null or empty, and empty names are skipped.
                 if (_doc.DatabaseFields != null && _doc.DatabaseFields.Length > 0)
                 {
-                    foreach (string f in _doc.DatabaseFields) { string item = f; if (!string.IsNullOrEmpty(item)) _cboDbField.Items.Add(item); }
+                    foreach (string f in _doc.DatabaseFields) { if (!string.IsNullOrEmpty(f)) _cboDbField.Items.Add(f); }
                 }
                 else if (_doc.DbTable != null)
                 {
@@ -1224,7 +1223,7 @@ namespace SelvaLia
             this._cboShared.Size = new System.Drawing.Size(440, 20);
             this._cboShared.TabIndex = 8;
             this._cboShared.Validated += new System.EventHandler(this._cboShared_Validated);
-            this._cboShared.SelectedIndexChanged += new System.EventHandler(this._cboShared_TextChanged);
+            this._cboShared.SelectedIndexChanged += new System.EventHandler(this._cboShared_SelectedIndexChanged);
             // 
             // _txtDataAll
             // 

@@ -257,8 +257,7 @@ namespace SelvaLia
             Control host = _panel.Parent != null ? _panel.Parent : _scrollHost;
             float availW = Math.Max(100, host.ClientSize.Width - 70);
             float availH = Math.Max(100, host.ClientSize.Height - 70);
-            float z = Math.Min(availW / physW, availH / physH);
-            _panel.SetZoom(z);
+            _panel.SetZoom(Math.Min(availW / physW, availH / physH));
             _panel.ResizeToContent();
             UpdateZoomLabel();
         }
@@ -390,10 +389,10 @@ namespace SelvaLia
             if (_loading) return;                       // 程序同步控件时不触发
             if (_panel.SelectedObjects.Count == 0) return;
             string fontName = _cmbFont.SelectedItem != null ? _cmbFont.SelectedItem.ToString() : "";
-            double tmpSize = 12;
-            double.TryParse(_cmbSize.Text, out tmpSize);
-            if (tmpSize < 1) tmpSize = 12;
-            if (tmpSize > 800) tmpSize = 800;   // 防止异常大字号导致绘图堆栈溢出
+            double fontSize = 12;
+            double.TryParse(_cmbSize.Text, out fontSize);
+            if (fontSize < 1) fontSize = 12;
+            if (fontSize > 800) fontSize = 800;   // 防止异常大字号导致绘图堆栈溢出
 
             bool applied = false;
             foreach (LabelObject o in _panel.SelectedObjects)
@@ -409,8 +408,8 @@ namespace SelvaLia
                 {
                     if (!string.IsNullOrEmpty(fontName))
                         o.FontName = fontName;
-                    if (tmpSize > 0)
-                        o.FontSize = (float)tmpSize;
+                    if (fontSize > 0)
+                        o.FontSize = (float)fontSize;
                 }
                 // 样式位在文本/条码/二维条码上均有意义
                 o.FontBold = _btnBold.Checked;
@@ -871,10 +870,10 @@ namespace SelvaLia
             LabelDocument doc = _panel.Document;
             if (doc == null) return;
 
-            bool pwOk, sigOk;
-            LabelDocument.VerifySecurity(doc, out pwOk, out sigOk);
+            bool hasSecurity, tampered;
+            LabelDocument.VerifySecurity(doc, out hasSecurity, out tampered);
 
-            if (sigOk)
+            if (tampered)
             {
                 // 校验码不符：文件可能被手动修改，安全设置强制失效
                 MessageBox.Show(this,

@@ -661,7 +661,7 @@ namespace SelvaLia
             // _lblType
             // 
             _lblType.Dock = System.Windows.Forms.DockStyle.Top;
-            _lblType.Font = new Font("宋体", 11F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(134)));
+            _lblType.Font = new Font("宋体", 11F, FontStyle.Bold, GraphicsUnit.Point, 134);
             _lblType.Location = new System.Drawing.Point(0, 0);
             _lblType.Name = "_lblType";
             _lblType.Size = new System.Drawing.Size(440, 30);

@@ -166,21 +166,21 @@ namespace SelvaLia
         // ======== 功率/灵敏度调参（RQ2 系列）========
         private void _btnSendRQ_Click(object sender, EventArgs e)
         {
-            string index = "";
+            string rqCmd = "";
             switch (_cmbRQ.SelectedIndex)
             {
-                case 0: index = "RQ2,1"; break; // 查询状态
-                case 1: index = "RQ2,2"; break; // 标签读写距离
-                case 2: index = "RQ2,5"; break; // 标签灵敏度
-                case 3: index = "RQ2,7"; break; // 功率参数
-                case 4: index = "RQ2,8"; break; // 步进参数
+                case 0: rqCmd = "RQ2,1"; break; // 查询状态
+                case 1: rqCmd = "RQ2,2"; break; // 标签读写距离
+                case 2: rqCmd = "RQ2,5"; break; // 标签灵敏度
+                case 3: rqCmd = "RQ2,7"; break; // 功率参数
+                case 4: rqCmd = "RQ2,8"; break; // 步进参数
             }
             // A non-empty parameter is appended after a comma, so "RQ2,5" with "12" sends
             // "RQ2,5,12".
-            if (!string.IsNullOrEmpty(_txtParam.Text.Trim())) index += "," + _txtParam.Text.Trim();
-            string cmd = index + "\r\n";
+            if (!string.IsNullOrEmpty(_txtParam.Text.Trim())) rqCmd += "," + _txtParam.Text.Trim();
+            string cmd = rqCmd + "\r\n";
             string resp = SendCmd(cmd);
-            _txtRQResult.Text = ">> " + index + "\r\n" + resp;
+            _txtRQResult.Text = ">> " + rqCmd + "\r\n" + resp;
         }
 
         // ======== 固件检测原语：AL/SL/RQ2,1 ========

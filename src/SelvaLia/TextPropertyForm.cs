@@ -399,7 +399,7 @@ namespace SelvaLia
         /// takes a name already in use adopts that item's options and text; the other items are
         /// not changed to match it.
         /// </summary>
-        private void _cboShared_TextChanged(object sender, EventArgs e)
+        private void _cboShared_SelectedIndexChanged(object sender, EventArgs e)
         {
             if (_loadingSubBox) return;
             var di = CurrentGridItem();
@@ -450,7 +450,7 @@ namespace SelvaLia
         private void _cboShared_Validated(object sender, EventArgs e)
         {
             var di = CurrentGridItem();
-            if (di != null && di.SharedName != _cboShared.Text) _cboShared_TextChanged(sender, e);
+            if (di != null && di.SharedName != _cboShared.Text) _cboShared_SelectedIndexChanged(sender, e);
         }
 
         /// <summary>
@@ -503,7 +503,7 @@ namespace SelvaLia
                 }
             // Clearing the items can change the combo text, so the typed text is saved first and
             // put back afterwards. Putting back a listed name selects it, which runs
-            // _cboShared_TextChanged for the current row.
+            // _cboShared_SelectedIndexChanged for the current row.
             _cboShared.Items.Clear();
             foreach (var s in set) _cboShared.Items.Add(s);
             _cboShared.Text = txt;
@@ -982,7 +982,7 @@ namespace SelvaLia
 
             _cboShared.Location = new Point(130, 226); _cboShared.Name = "_cboShared"; _cboShared.Size = new Size(440, 20);
             _cboShared.TabIndex = 46;
-            _cboShared.SelectedIndexChanged += _cboShared_TextChanged;
+            _cboShared.SelectedIndexChanged += _cboShared_SelectedIndexChanged;
             _cboShared.Validated += _cboShared_Validated;
 
             lblSource.Location = new Point(30, 5); lblSource.Name = "lblSource"; lblSource.Size = new Size(100, 20);

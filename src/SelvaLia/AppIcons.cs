@@ -56,8 +56,7 @@ namespace SelvaLia
                         for (int i = 0; i < w.Length && x < 14; i++) { if (i % 2 == 0) g.FillRectangle(brush, x, 3, w[i], 10); x += w[i] + 1; }
                     }
                 }
-                IntPtr h = bmp.GetHicon();
-                return Icon.FromHandle(h);
+                return Icon.FromHandle(bmp.GetHicon());
             }
         }
     }

@@ -37,7 +37,7 @@ namespace SelvaLia
             // second window.
             if (args == null || args.Length < 1) return false;
             string path = args[0];
-            string print = null;
+            string printerName = null;
             string docParams = "";
             int cmdQty = 0;
             int cmdCopies = 0;
@@ -53,9 +53,9 @@ namespace SelvaLia
                     int idx = arg.IndexOf(':');
                     if (idx != -1)
                     {
-                        print = arg.Substring(idx + 1);
+                        printerName = arg.Substring(idx + 1);
                         // /P:"Printer A" gives Printer A. A bare /P leaves the printer unset.
-                        print = print.Trim('"');
+                        printerName = printerName.Trim('"');
                     }
                     hasCmd = true;
                 }
@@ -120,8 +120,8 @@ namespace SelvaLia
             // the saved value.
             options.Quantity = cmdQty > 0 ? cmdQty : (doc.LastQuantity > 0 ? doc.LastQuantity : 1);
             options.Copies   = cmdCopies > 0 ? cmdCopies : (doc.LastCopies > 0 ? doc.LastCopies : 1);
-            if (!string.IsNullOrEmpty(print))
-                options.PrinterName = print;
+            if (!string.IsNullOrEmpty(printerName))
+                options.PrinterName = printerName;
 
             // 执行输出。预览指令只在程序目录生成 LabelPreview.jpg 供外部读取，不启动主窗体。
             if (isPreview)

@@ -85,8 +85,7 @@ namespace SelvaLia
                 // Null tells the runtime this handler has no match, so normal resolution failure
                 // proceeds.
                 if (s == null) return null;
-                byte[] data = ReadAllBytes(s);
-                return _loaded[resName] = Assembly.Load(data);
+                return _loaded[resName] = Assembly.Load(ReadAllBytes(s));
             }
         }
     }

@@ -36,14 +36,12 @@ namespace SelvaLia
                 using (RegistryKey ck = Registry.CurrentUser.CreateSubKey(@"Software\Classes\" + ProgId + @"\DefaultIcon"))
                 {
                     // Quotes keep paths with spaces intact. ",0" selects the exe's first icon.
-                    String exe = "\"" + ApplicationExePath() + "\",0";
-                    ck.SetValue("", exe);
+                    ck.SetValue("", "\"" + ApplicationExePath() + "\",0");
                 }
                 using (RegistryKey ck = Registry.CurrentUser.CreateSubKey(@"Software\Classes\" + ProgId + @"\shell\open\command"))
                 {
                     // A quoted "%1" passes a file path containing spaces as one argument.
-                    String exe = "\"" + ApplicationExePath() + "\" \"%1\"";
-                    ck.SetValue("", exe);
+                    ck.SetValue("", "\"" + ApplicationExePath() + "\" \"%1\"");
                 }
             }
             catch { }

@@ -310,10 +310,10 @@ namespace SelvaLia
         // 按控件名取三种语言文本
         public static string[] Get(string name)
         {
-            string[] tmp;
+            string[] texts;
             // The stored array itself is returned, so changing it changes the dictionary. An
             // unknown name gives null.
-            if (_texts.TryGetValue(name, out tmp)) return tmp;
+            if (_texts.TryGetValue(name, out texts)) return texts;
             return null;
         }
     }

@@ -65,10 +65,9 @@ namespace SelvaLia
 
             if (!string.IsNullOrEmpty(openFile))
             {
-                var file = openFile;
                 // Loading waits for Shown, so the main window already exists and is sized before
                 // the child is fitted. Any error box then has a visible owner.
-                Shown += (s, e) => OpenDocumentSafely(file);
+                Shown += (s, e) => OpenDocumentSafely(openFile);
             }
             else
             {
@@ -249,8 +248,8 @@ namespace SelvaLia
         {
             string msg =
                 LangService.T("SelvaLia 标签设计软件", "SelvaLia 標籤設計軟體", "SelvaLia Label Designer") + "\n\n" +
-                LangService.T("版　　本：", "版　　本：", "Version: ") + "1.037\n" +
-                LangService.T("更新日期：", "更新日期：", "Updated: ") + "2026-09-22\n\n" +
+                LangService.T("版　　本：", "版　　本：", "Version: ") + AppVersion.Version + "\n" +
+                LangService.T("更新日期：", "更新日期：", "Updated: ") + AppVersion.ReleaseDate + "\n\n" +
                 LangService.T("单位名称：示例软件有限公司", "單位名稱：示例軟體有限公司", "Company: Example Software Co., Ltd.") + "\n" +
                 LangService.T("地　　址：示例市示例路1号", "地　　址：示例市示例路1號", "Address: No.1 Example Road, Example City") + "\n" +
                 LangService.T("电　　话：000-00000000", "電　　話：000-00000000", "Tel: 000-00000000") + "\n" +
@@ -718,7 +717,7 @@ namespace SelvaLia
             // mNew
             // 
             this.mNew.Name = "mNew";
-            this.mNew.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.N)));
+            this.mNew.ShortcutKeys = System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.N;
             this.mNew.Size = new System.Drawing.Size(174, 22);
             this.mNew.Text = "新建(&N)";
             this.mNew.Click += new System.EventHandler(this._mNew_Click);
@@ -726,7 +725,7 @@ namespace SelvaLia
             // mOpen
             // 
             this.mOpen.Name = "mOpen";
-            this.mOpen.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.O)));
+            this.mOpen.ShortcutKeys = System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.O;
             this.mOpen.Size = new System.Drawing.Size(174, 22);
             this.mOpen.Text = "打开(&O)...";
             this.mOpen.Click += new System.EventHandler(this._mOpen_Click);
@@ -734,7 +733,7 @@ namespace SelvaLia
             // mSave
             // 
             this.mSave.Name = "mSave";
-            this.mSave.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.S)));
+            this.mSave.ShortcutKeys = System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.S;
             this.mSave.Size = new System.Drawing.Size(174, 22);
             this.mSave.Text = "保存(&S)";
             this.mSave.Click += new System.EventHandler(this._mSave_Click);
@@ -768,7 +767,7 @@ namespace SelvaLia
             // mPrint
             // 
             this.mPrint.Name = "mPrint";
-            this.mPrint.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.P)));
+            this.mPrint.ShortcutKeys = System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.P;
             this.mPrint.Size = new System.Drawing.Size(174, 22);
             this.mPrint.Text = "打印(&P)";
             this.mPrint.Click += new System.EventHandler(this._mPrint_Click);
@@ -813,7 +812,7 @@ namespace SelvaLia
             // mUndo
             // 
             this.mUndo.Name = "mUndo";
-            this.mUndo.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.Z)));
+            this.mUndo.ShortcutKeys = System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.Z;
             this.mUndo.Size = new System.Drawing.Size(162, 22);
             this.mUndo.Text = "撤销(&U)";
             this.mUndo.Click += new System.EventHandler(this._mUndo_Click);
@@ -821,7 +820,7 @@ namespace SelvaLia
             // mRedo
             // 
             this.mRedo.Name = "mRedo";
-            this.mRedo.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.Y)));
+            this.mRedo.ShortcutKeys = System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.Y;
             this.mRedo.Size = new System.Drawing.Size(162, 22);
             this.mRedo.Text = "恢复(&R)";
             this.mRedo.Click += new System.EventHandler(this._mRedo_Click);

@@ -37,7 +37,7 @@ namespace SelvaLia
 			// be resolved.
 			LangService.Load();
 
-			// 程序每次启动都接管 .label 文件的默认打开方式
+			// 程序每次启动都接管 .spn 文件的默认打开方式
 			try { FileAssociator.EnsureAssociation(); } catch { }
 
 			Application.EnableVisualStyles();

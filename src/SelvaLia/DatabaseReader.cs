@@ -155,14 +155,14 @@ namespace SelvaLia
                     if (si.Name.LocalName == "si") strings.Add(si.Value);
             }
             // 定位 sheet
-            XElement start = LoadXml(pkg, sheetPath);
-            if (start == null) throw new Exception("无法读取工作表: " + sheetPath);
+            XElement sheetRoot = LoadXml(pkg, sheetPath);
+            if (sheetRoot == null) throw new Exception("无法读取工作表: " + sheetPath);
 
             int maxCols = 0;
             List<List<string>> rows = new List<List<string>>();
             // The row's own "r" attribute is not read, so rows absent from the XML leave no blank
             // row; the next stored row follows directly.
-            foreach (XElement row in start.Descendants())
+            foreach (XElement row in sheetRoot.Descendants())
             {
                 if (row.Name.LocalName != "row") continue;
                 List<string> cells = new List<string>();

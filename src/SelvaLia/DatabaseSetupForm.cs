@@ -402,7 +402,7 @@ namespace SelvaLia
                         // A shared-string cell holds an index into the sharedStrings list. An
                         // index that fails to parse or is out of range keeps the raw text as the
                         // value.
-                        if (t == "s") { int si2; if (int.TryParse(val, out si2) && si2 >= 0 && si2 < shared.Count) val = shared[si2]; }
+                        if (t == "s") { int idx; if (int.TryParse(val, out idx) && idx >= 0 && idx < shared.Count) val = shared[idx]; }
                         cells.Add(val);
                     }
                     if (cells.Count > maxCol) maxCol = cells.Count;
@@ -579,8 +579,7 @@ namespace SelvaLia
                 conn = Activator.CreateInstance(connType, _connString);
                 conn.GetType().InvokeMember("Open", BindingFlags.Instance | BindingFlags.Public | BindingFlags.InvokeMethod, null, conn, null);
                 _cmbSheet.Items.Clear();
-                object dt = conn.GetType().InvokeMember("GetSchema", BindingFlags.Instance | BindingFlags.Public | BindingFlags.InvokeMethod, null, conn, new object[] { "Tables" });
-                DataTable sch = dt as DataTable;
+                DataTable sch = conn.GetType().InvokeMember("GetSchema", BindingFlags.Instance | BindingFlags.Public | BindingFlags.InvokeMethod, null, conn, new object[] { "Tables" }) as DataTable;
                 if (sch != null)
                 {
                     foreach (DataRow r in sch.Rows)

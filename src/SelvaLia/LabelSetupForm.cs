@@ -112,8 +112,8 @@ namespace SelvaLia
         private void RefreshModeUI()
         {
             // The path box is disabled only for the first mode item and enabled for the other two.
-            bool noDriver = _cboMode.SelectedIndex == 0;
-            _txtPath.Enabled = !noDriver;
+            bool driverMode = _cboMode.SelectedIndex == 0;
+            _txtPath.Enabled = !driverMode;
         }
 
         private void LoadPrinters()

@@ -86,8 +86,8 @@ namespace SelvaLia
         {
             InitializeComponent();
             Icon = AppIcons.Logo;
-            _btnRotateL.Image = (Image)ToolbarIcons.RotatePage(false);
-            _btnRotateR.Image = (Image)ToolbarIcons.RotatePage(true);
+            _btnRotateL.Image = ToolbarIcons.RotatePage(false);
+            _btnRotateR.Image = ToolbarIcons.RotatePage(true);
             // The icons are set before this return. Printer loading and screen fitting only run
             // outside the designer.
             if (System.ComponentModel.LicenseManager.UsageMode == System.ComponentModel.LicenseUsageMode.Designtime) return;
@@ -694,7 +694,7 @@ namespace SelvaLia
             this._btnSplit.Click += new System.EventHandler(this._btnSplit_Click);
 
             // _gSetting
-            this._gSetting.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this._gSetting.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
             this._gSetting.Controls.Add(this._lblCurrent);
             this._gSetting.Controls.Add(this._btnPProp);
             this._gSetting.Controls.Add(this._btnPSetting);
@@ -752,7 +752,7 @@ namespace SelvaLia
             this._lblPrinterLabel.Text = "打印机";
 
             // _gProcess
-            this._gProcess.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this._gProcess.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
             this._gProcess.Controls.Add(this._pgBar);
             this._gProcess.Controls.Add(this._txtTo);
             this._gProcess.Controls.Add(this._txtFrom);
@@ -823,8 +823,8 @@ namespace SelvaLia
             this._lblCopies.Text = "份数";
 
             // _gPreview
-            this._gPreview.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom
-            | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this._gPreview.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom
+            | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
             this._gPreview.Controls.Add(this._preview);
             this._gPreview.Controls.Add(this._lblZoom);
             this._gPreview.Location = new System.Drawing.Point(12, 232);
@@ -853,7 +853,7 @@ namespace SelvaLia
             this._lblZoom.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
 
             // _btnOpen
-            this._btnOpen.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+            this._btnOpen.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right;
             this._btnOpen.Location = new System.Drawing.Point(772, 706);
             this._btnOpen.Name = "_btnOpen";
             this._btnOpen.Size = new System.Drawing.Size(110, 32);
@@ -862,7 +862,7 @@ namespace SelvaLia
             this._btnOpen.UseVisualStyleBackColor = true;
             this._btnOpen.Click += new System.EventHandler(this._btnOpen_Click);
             // _btnPrint
-            this._btnPrint.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+            this._btnPrint.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right;
             this._btnPrint.Location = new System.Drawing.Point(892, 706);
             this._btnPrint.Name = "_btnPrint";
             this._btnPrint.Size = new System.Drawing.Size(110, 32);

@@ -124,8 +124,7 @@ namespace SelvaLia
             catch { }
             // Reached when pdfium is absent or threw. ParseMediaBox falls back to the same 595 ×
             // 842 default.
-            var size = ParseMediaBox(file, page);
-            return size;
+            return ParseMediaBox(file, page);
         }
 
         public static Bitmap RenderPage(string file, int page, int width, int height)
@@ -238,9 +237,9 @@ namespace SelvaLia
                 // Returns 595 × 842 when there is no MediaBox, no closing ']' or a degenerate box.
                 int idx = head.IndexOf("/MediaBox", StringComparison.OrdinalIgnoreCase);
                 if (idx < 0) return new SizeF(595f, 842f);
-                int b0 = head.IndexOf(']', idx);
-                if (b0 < 0) return new SizeF(595f, 842f);
-                string seg = head.Substring(idx + 9, b0 - idx - 9);
+                int end = head.IndexOf(']', idx);
+                if (end < 0) return new SizeF(595f, 842f);
+                string seg = head.Substring(idx + 9, end - idx - 9);
                 var parts = seg.Split(new[] { '[', ']', ' ', '\r', '\n', '\t' }, StringSplitOptions.RemoveEmptyEntries);
                 if (parts.Length >= 4)
                 {
@@ -263,7 +262,7 @@ namespace SelvaLia
             using (var fs = new FileStream(file, FileMode.Open, FileAccess.Read))
             {
                 // At most maxBytes are read, and shorter files are read whole.
-                var bytes = new byte[Math.Min((long)maxBytes, fs.Length)];
+                var bytes = new byte[Math.Min(maxBytes, fs.Length)];
                 fs.Read(bytes, 0, bytes.Length);
                 // ASCII maps each byte to exactly one char, with non-ASCII bytes becoming '?'.
                 // String offsets therefore match file offsets, and binary streams cannot break
@@ -333,16 +332,16 @@ namespace SelvaLia
         public static Bitmap RenderPageFit(string file, int page, int maxW, int maxH, float zoom)
         {
             SizeF page_size = GetPageSize(file, page);
-            float zoom_percent = zoom;
+            float scale = zoom;
             if (maxW > 0 && maxH > 0)
             {
-                float sx = (float)maxW / page_size.Width;
-                float sy = (float)maxH / page_size.Height;
-                zoom_percent = Math.Min(sx, sy) * zoom;
+                float sx = maxW / page_size.Width;
+                float sy = maxH / page_size.Height;
+                scale = Math.Min(sx, sy) * zoom;
             }
             // Clamped to 1 because RenderPage treats a 0 dimension as a request for native size.
-            int w = Math.Max(1, (int)(page_size.Width * zoom_percent));
-            int h = Math.Max(1, (int)(page_size.Height * zoom_percent));
+            int w = Math.Max(1, (int)(page_size.Width * scale));
+            int h = Math.Max(1, (int)(page_size.Height * scale));
             return RenderPage(file, page, w, h);
         }
     }

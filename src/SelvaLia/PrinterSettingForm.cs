@@ -217,9 +217,9 @@ namespace SelvaLia
             TabPage p = new TabPage(LangService.T("介质与打印参数", "介質與列印參數", "Media & Params"));
             p.Padding = new Padding(8);
 
-            int x = 12, lw = 140, c1 = 170, c2 = 170;
+            int x = 12, lw = 140, c1 = 170, cw = 170;
             Label lblMedia = NewLabel(LangService.T("介质类型：", "介質類型：", "Media: "), x, 20, lw, 22);
-            _cboMedia = NewCombo(c1, 18, c2);
+            _cboMedia = NewCombo(c1, 18, cw);
             _cboMedia.Items.AddRange(new object[] { LangService.T("间隙标签", "間隙標籤", "Gap label"),
                                                     LangService.T("黑标标签", "黑標標籤", "Black mark"),
                                                     LangService.T("连续纸", "連續紙", "Continuous") });
@@ -252,7 +252,7 @@ namespace SelvaLia
             _udDensity = NewNum(c1 + 190, 146, 90, 0, 30, 8);
 
             Label lblDir = NewLabel(LangService.T("打印方向：", "列印方向：", "Direction: "), x, 180, lw, 22);
-            _cboDirection = NewCombo(c1, 178, c2);
+            _cboDirection = NewCombo(c1, 178, cw);
             _cboDirection.Items.AddRange(new object[] { LangService.T("正向（从上到下）", "正向（從上到下）", "Forward"), LangService.T("反向（从下到上）", "反向（從下到上）", "Reverse") });
             _chkMirror = new CheckBox();
             _chkMirror.Text = LangService.T("镜像", "鏡像", "Mirror");
@@ -262,15 +262,15 @@ namespace SelvaLia
             _grpZpl = new GroupBox();
             _grpZpl.Text = LangService.T("标准 ZPL 附加参数", "標準 ZPL 附加參數", "Standard ZPL extras");
             _grpZpl.SetBounds(12, 212, 544, 96);
-            Label lb1 = NewLabel(LangService.T("左偏移：", "左偏移：", "Left offset: "), 20, 26, 100, 20);
+            Label lblZLeft = NewLabel(LangService.T("左偏移：", "左偏移：", "Left offset: "), 20, 26, 100, 20);
             // Left and top offsets accept -9999..9999. Tear position is 0..100.
             _udZLeft = NewNum(140, 24, 90, -9999, 9999, 0);
-            Label lb2 = NewLabel(LangService.T("顶部偏移：", "頂部偏移：", "Top offset: "), 280, 26, 100, 20);
+            Label lblZTop = NewLabel(LangService.T("顶部偏移：", "頂部偏移：", "Top offset: "), 280, 26, 100, 20);
             _udZTop = NewNum(400, 24, 90, -9999, 9999, 0);
-            Label lb3 = NewLabel(LangService.T("撕纸位置：", "撕紙位置：", "Tear pos: "), 20, 62, 100, 20);
+            Label lblZTear = NewLabel(LangService.T("撕纸位置：", "撕紙位置：", "Tear pos: "), 20, 62, 100, 20);
             _udZTear = NewNum(140, 60, 90, 0, 100, 0);
-            Label lb4 = NewLabel("%", 236, 62, 20, 20);
-            _grpZpl.Controls.AddRange(new Control[] { lb1, _udZLeft, lb2, _udZTop, lb3, _udZTear, lb4 });
+            Label unitZTear = NewLabel("%", 236, 62, 20, 20);
+            _grpZpl.Controls.AddRange(new Control[] { lblZLeft, _udZLeft, lblZTop, _udZTop, lblZTear, _udZTear, unitZTear });
 
             _lblParamTip = NewLabel("", x, 316, 540, 30);
             _lblParamTip.ForeColor = Color.DimGray;
@@ -764,10 +764,9 @@ namespace SelvaLia
             else
                 _lblParamTip.Text = LangService.T("标准 ZPL：确定时下发 ^PR/^MD/^MN/^LS/^LT/^ST 参数指令；校准请用打印机面板。", "標準 ZPL：確定時傳送 ^PR/^MD/^MN/^LS/^LT/^ST 參數指令；校正請用印表機面板。", "Standard ZPL: applies ^PR/^MD/^MN/^LS/^LT/^ST. Calibration via printer panel.");
 
-            PrinterProtocol p2 = Protocol;
-            if (p2 == PrinterProtocol.Tspl)
+            if (p == PrinterProtocol.Tspl)
                 _lblOpTip.Text = LangService.T("TSPL 操作：校准=自动 AUTODETECT / 间隙 GAPDETECT / 黑标 BLINEDETECT；送纸 FORMFEED；退纸 BACKFEED；自检 SELFTEST；蜂鸣 SOUND。", "TSPL 操作：校正=自動 AUTODETECT / 間隙 GAPDETECT / 黑標 BLINEDETECT；送紙 FORMFEED；退紙 BACKFEED；自檢 SELFTEST；蜂鳴 SOUND。", "TSPL: calibrate AUTODETECT/GAPDETECT/BLINEDETECT; feed FORMFEED; backfeed BACKFEED; self test SELFTEST; beep SOUND.");
-            else if (p2 == PrinterProtocol.ZplZmin)
+            else if (p == PrinterProtocol.ZplZmin)
                 _lblOpTip.Text = LangService.T("ZPL(ZMIN) 操作：校准 U；送纸 FM；自检 MD；初始化 ^@；不支持退纸/蜂鸣。", "ZPL(ZMIN) 操作：校正 U；送紙 FM；自檢 MD；初始化 ^@；不支援退紙/蜂鳴。", "ZPL(ZMIN): calibrate U; feed FM; self test MD; init ^@; no backfeed/beep.");
             else
                 _lblOpTip.Text = LangService.T("标准 ZPL：仅可发参数指令（^PR/^MD/^MN/^LS/^LT/^ST）与文本标签；校准/送纸请用打印机面板。", "標準 ZPL：僅可傳參數指令（^PR/^MD/^MN/^LS/^LT/^ST）與文字標籤；校正/送紙請用印表機面板。", "Standard ZPL: parameter commands and text label only; calibrate/feed via printer panel.");
@@ -947,17 +946,14 @@ namespace SelvaLia
             // for it.
             if (p == PrinterProtocol.ZplZmin)
             {
-                byte[] zb;
-                zb = BuildZminParamBytes();
-                if (!SendBytes(zb))
+                if (!SendBytes(BuildZminParamBytes()))
                 {
                     MessageBox.Show(this, LangService.T("参数发送失败，请检查打印机连接。", "參數傳送失敗，請檢查印表機連線。", "Failed to send parameters."), LangService.T("打印机设置", "印表機設定", "Printer Settings"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             }
             else
             {
-                string zcmd = BuildApplyCommand();
-                if (!SendText(zcmd))
+                if (!SendText(BuildApplyCommand()))
                 {
                     MessageBox.Show(this, LangService.T("参数发送失败，请检查打印机连接。", "參數傳送失敗，請檢查印表機連線。", "Failed to send parameters."), LangService.T("打印机设置", "印表機設定", "Printer Settings"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }

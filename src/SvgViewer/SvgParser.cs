@@ -6,7 +6,6 @@ using System.IO;
 using System.IO.Compression;
 using System.Text;
 using System.Xml;
-using SvgViewer;
 
 namespace SvgViewer
 {
@@ -114,8 +113,7 @@ namespace SvgViewer
 
             float viewBoxHeight;
             float[] view;
-            string viewBoxAttr = SvgValue.Attr(root, "viewBox");
-            if (SvgValue.TryParseViewBox(viewBoxAttr, out view))
+            if (SvgValue.TryParseViewBox(SvgValue.Attr(root, "viewBox"), out view))
             {
                 doc.HasViewBox = true;
                 doc.ViewBox = new RectangleF(view[0], view[1], view[2], view[3]);
@@ -218,7 +216,7 @@ namespace SvgViewer
             g.IsRadial = string.Equals(node.LocalName, "radialGradient", StringComparison.OrdinalIgnoreCase);
             string units = SvgValue.Attr(node, "gradientUnits");
             g.UserSpaceOnUse = !string.IsNullOrEmpty(units) && units.IndexOf("userSpaceOnUse", StringComparison.OrdinalIgnoreCase) >= 0;
-            float percentBase = g.UserSpaceOnUse ? 1 : 1;
+            float percentBase = 1;
 
             if (!g.IsRadial)
             {
@@ -512,10 +510,10 @@ namespace SvgViewer
             float pw = (doc != null) ? doc.ContentBox.Width : 300;
             float ph = (doc != null) ? doc.ContentBox.Height : 150;
             // A missing coordinate, size or radius is 0, as in SVG.
-            float n = 0;
+            float defaultValue = 0;
             // Percentages on a circle radius are taken against the normalised diagonal sqrt((w² +
             // h²) / 2). For 300 x 150 that is sqrt(56250), about 237.2, so r="10%" is about 23.7.
-            float pwb = (float)Math.Sqrt((pw * pw + ph * ph) / 2);
+            float diagonal = (float)Math.Sqrt((pw * pw + ph * ph) / 2);
 
             switch (tag)
             {
@@ -523,15 +521,15 @@ namespace SvgViewer
                     return SvgPathParser.Parse(SvgValue.Attr(node, "d"), style.FillRule);
                 case "rect":
                 {
-                    float x = Len(SvgValue.Attr(node, "x"), pw, n);
-                    float y = Len(SvgValue.Attr(node, "y"), ph, n);
-                    float w = Len(SvgValue.Attr(node, "width"), pw, n);
-                    float h = Len(SvgValue.Attr(node, "height"), ph, n);
+                    float x = Len(SvgValue.Attr(node, "x"), pw, defaultValue);
+                    float y = Len(SvgValue.Attr(node, "y"), ph, defaultValue);
+                    float w = Len(SvgValue.Attr(node, "width"), pw, defaultValue);
+                    float h = Len(SvgValue.Attr(node, "height"), ph, defaultValue);
                     // A rectangle with zero or negative width or height produces no shape, and the
                     // element is dropped.
                     if (w <= 0 || h <= 0) return null;
-                    float rx = Len(SvgValue.Attr(node, "rx"), pw, n);
-                    float ry = Len(SvgValue.Attr(node, "ry"), ph, n);
+                    float rx = Len(SvgValue.Attr(node, "rx"), pw, defaultValue);
+                    float ry = Len(SvgValue.Attr(node, "ry"), ph, defaultValue);
                     GraphicsPath rect = new GraphicsPath();
                     rect.FillMode = style.FillRule;
                     SvgPathParser.AddRoundRect(rect, x, y, w, h, rx, ry);
@@ -539,9 +537,9 @@ namespace SvgViewer
                 }
                 case "circle":
                 {
-                    float cx = Len(SvgValue.Attr(node, "cx"), pw, n);
-                    float cy = Len(SvgValue.Attr(node, "cy"), ph, n);
-                    float r = Len(SvgValue.Attr(node, "r"), pwb, n);
+                    float cx = Len(SvgValue.Attr(node, "cx"), pw, defaultValue);
+                    float cy = Len(SvgValue.Attr(node, "cy"), ph, defaultValue);
+                    float r = Len(SvgValue.Attr(node, "r"), diagonal, defaultValue);
                     if (r <= 0) return null;
                     GraphicsPath circle = new GraphicsPath();
                     circle.FillMode = style.FillRule;
@@ -550,10 +548,10 @@ namespace SvgViewer
                 }
                 case "ellipse":
                 {
-                    float cx = Len(SvgValue.Attr(node, "cx"), pw, n);
-                    float cy = Len(SvgValue.Attr(node, "cy"), ph, n);
-                    float rx = Len(SvgValue.Attr(node, "rx"), pw, n);
-                    float ry = Len(SvgValue.Attr(node, "ry"), ph, n);
+                    float cx = Len(SvgValue.Attr(node, "cx"), pw, defaultValue);
+                    float cy = Len(SvgValue.Attr(node, "cy"), ph, defaultValue);
+                    float rx = Len(SvgValue.Attr(node, "rx"), pw, defaultValue);
+                    float ry = Len(SvgValue.Attr(node, "ry"), ph, defaultValue);
                     if (rx <= 0 || ry <= 0) return null;
                     GraphicsPath ellipse = new GraphicsPath();
                     ellipse.FillMode = style.FillRule;
@@ -562,10 +560,10 @@ namespace SvgViewer
                 }
                 case "line":
                 {
-                    float x1 = Len(SvgValue.Attr(node, "x1"), pw, n);
-                    float y1 = Len(SvgValue.Attr(node, "y1"), ph, n);
-                    float x2 = Len(SvgValue.Attr(node, "x2"), pw, n);
-                    float y2 = Len(SvgValue.Attr(node, "y2"), ph, n);
+                    float x1 = Len(SvgValue.Attr(node, "x1"), pw, defaultValue);
+                    float y1 = Len(SvgValue.Attr(node, "y1"), ph, defaultValue);
+                    float x2 = Len(SvgValue.Attr(node, "x2"), pw, defaultValue);
+                    float y2 = Len(SvgValue.Attr(node, "y2"), ph, defaultValue);
                     GraphicsPath line = new GraphicsPath();
                     line.FillMode = style.FillRule;
                     line.StartFigure();
@@ -759,8 +757,7 @@ namespace SvgViewer
                 }
                 case "stroke-width":
                 {
-                    float width = SvgValue.ParseLength(v, st.FontSize, st.FontSize);
-                    st.StrokeWidth = width;
+                    st.StrokeWidth = SvgValue.ParseLength(v, st.FontSize, st.FontSize);
                     st.StrokeWidthSet = true;
                     break;
                 }
@@ -812,8 +809,7 @@ namespace SvgViewer
                     st.Bold = v.Equals("bold", StringComparison.OrdinalIgnoreCase) || v.Equals("bolder", StringComparison.OrdinalIgnoreCase);
                     if (!st.Bold)
                     {
-                        float w = SvgValue.ParseNumber(v, 0);
-                        if (w >= 600) st.Bold = true;
+                        if (SvgValue.ParseNumber(v, 0) >= 600) st.Bold = true;
                     }
                     break;
                 case "font-style":

@@ -266,9 +266,8 @@ namespace SvgViewer
             {
                 using (StringFormat sf = new StringFormat(StringFormat.GenericTypographic))
                 {
-                    SizeF rsz = g.MeasureString(text, font, new PointF(0f, 0f), sf);
                     // 测量宽度已是当前坐标系（与文本 x 相同）的单位
-                    return rsz.Width;
+                    return g.MeasureString(text, font, new PointF(0f, 0f), sf).Width;
                 }
             }
             catch { return 0f; }

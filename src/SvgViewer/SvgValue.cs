@@ -28,8 +28,7 @@ namespace SvgViewer
             // gives false.
             try
             {
-                ColorConverter cc = new ColorConverter();
-                object o = cc.ConvertFromString(s);
+                object o = new ColorConverter().ConvertFromString(s);
                 if (o is Color) { color = (Color)o; return true; }
             }
             catch { }
@@ -329,8 +328,7 @@ namespace SvgViewer
                 if (close < 0) break;
                 string body = s.Substring(i + 1, close - i - 1);
                 i = close + 1;
-                List<float> a = ParseNumberList(body);
-                ApplyTransform(m, name, a);
+                ApplyTransform(m, name, ParseNumberList(body));
                 // An unrecognised function name still counts here, so it can leave an identity
                 // matrix rather than null.
                 any = true;

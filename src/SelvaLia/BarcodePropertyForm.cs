@@ -919,7 +919,6 @@ namespace SelvaLia
         
         private System.ComponentModel.IContainer components = null;
         private void InitializeComponent() {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(BarcodePropertyForm));
             this.tabs = new System.Windows.Forms.TabControl();
             this.tabData = new System.Windows.Forms.TabPage();
             this.lblSource = new System.Windows.Forms.Label();

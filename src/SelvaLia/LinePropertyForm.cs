@@ -216,7 +216,6 @@ namespace SelvaLia
         /// 使用代码编辑器. 请勿修改此方法的内容.
         /// </summary>
         private void InitializeComponent() {
-		System.ComponentModel.ComponentResourceManager resources = (new System.ComponentModel.ComponentResourceManager(typeof(LinePropertyForm)));
 		this.grpPos = (new GroupBox());
 		this.lblPosX = (new Label());
 		this._udX = (new NumericUpDown());

@@ -250,7 +250,6 @@ namespace SelvaLia
         /// </summary>
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(NetPrinterSettingForm));
             this.tabs = new System.Windows.Forms.TabControl();
             this._tabParam = new System.Windows.Forms.TabPage();
             this.lblName = new System.Windows.Forms.Label();

@@ -569,7 +569,6 @@ namespace SelvaLia
 
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(PdfPrintForm));
             this._ts = new System.Windows.Forms.ToolStrip();
             this._btnFirst = new System.Windows.Forms.ToolStripButton();
             this._btnPrev = new System.Windows.Forms.ToolStripButton();

@@ -244,7 +244,6 @@ namespace SelvaLia
 
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(PrinterSettingAdvancedForm));
             this.tabs = new System.Windows.Forms.TabControl();
             this._tabParam = new System.Windows.Forms.TabPage();
             this._lblFD = new System.Windows.Forms.Label();

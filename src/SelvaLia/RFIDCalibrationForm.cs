@@ -261,7 +261,6 @@ namespace SelvaLia
 
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(RFIDCalibrationForm));
             this._txtTarget = new System.Windows.Forms.TextBox();
             this._lblStatus = new System.Windows.Forms.Label();
             this._btnConnect = new System.Windows.Forms.Button();

@@ -462,7 +462,6 @@ namespace SelvaLia
 
 		private void InitializeComponent()
 		{
-			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(RFIDPropertyForm));
 			this.tc = new TabControl();
 			this._tabHF = new TabPage();
 			this.g1HF = new GroupBox();
